@@ -23,7 +23,8 @@ namespace Parrot1
         protected override void WndProc(ref Message m)
         {
             const int MY_COPYDATA = 0x401;
-            if (m.Msg == MY_COPYDATA)
+            // Mono's own mouse-enter message is also 0x401, with no line in LParam.
+            if (m.Msg == MY_COPYDATA && m.LParam != IntPtr.Zero)
             {
                 try
                 {

@@ -321,7 +321,8 @@ namespace Parrot1
 		{
 			const int WM_STDMSG=0x401;
 
-			if (m.Msg == WM_STDMSG)
+			// Mono's own mouse-enter message is also 0x401, with no line in LParam.
+			if (m.Msg == WM_STDMSG && m.LParam != IntPtr.Zero)
 			{
 				IntPtr rslt = (IntPtr)(0);
 				// Result 0 is the default reply; only a live download sample still in progress
@@ -1557,7 +1558,7 @@ namespace Parrot1
 		/// </summary>
 		private void DownloadFlight( int flightNumber, string dlgFilename )
 		{
-			string serialNumber = Form1.manufacturingSerialNumber;
+			string serialNumber = Form1.manufacturingSerialNumber.ToString();
 			saveFileName = dlgFilename;
 			do
 			{

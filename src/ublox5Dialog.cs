@@ -201,7 +201,8 @@ namespace Parrot1
 			// Message 0x401 (WM_USER + 1) carries one ANSI text line from the native altimeter
 			// library in LParam. It is handled here and never passed to the base WndProc, so the
 			// default handling never sees it.
-			if (m.Msg == 0x401)
+			// Mono's own mouse-enter message is also 0x401, with no line in LParam.
+			if (m.Msg == 0x401 && m.LParam != IntPtr.Zero)
 			{
 				IntPtr hy = new IntPtr(0);
 				m.Result = hy ;

@@ -112,7 +112,7 @@ namespace Parrot1
 
 			this.AcceptButton = this.buttonYes;
 			this.CancelButton = this.buttonNo;
-			this.ClientSize = new Size(440, 212);
+			this.ClientSize = new Size(440, 232);
 			this.Controls.AddRange(new Control[] { this.textBoxDescription, labelSource, this.textBoxSource, labelDestination, this.textBoxDestination, labelRevFile, this.textBoxRevFile, this.progressBar1, this.buttonYes, this.buttonNo });
 			this.ControlBox = false;
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -9,9 +9,10 @@ Its first stdout line is the folder it serves. In it:
   wFIP2-ProductionBuild.txt  written by --publish, or with the current time when missing:
       PublishDate=<yyyy-MM-dd HH:mm:ss>
       SetupFile=http://www.updates.example/RenriTra/wFIP2-Setup.exe
-  wFIP2-Setup.exe            a small shell script, created when missing.
+  wFIP2-Setup.exe            a small .NET program built with mcs when missing; run, it leaves
+                             wFIP2-Setup.exe.ran beside itself.
 """
-import argparse, http.server, os, posixpath, sys, tempfile, time, urllib.parse
+import argparse, http.server, os, posixpath, subprocess, sys, tempfile, time, urllib.parse
 
 HOST = "http://www.updates.example/RenriTra/"
 
@@ -49,9 +50,12 @@ def main():
             f.write("PublishDate=%s\nSetupFile=%swFIP2-Setup.exe\n" % (o.publish or time.strftime("%Y-%m-%d %H:%M:%S"), HOST))
     setup = os.path.join(folder, "wFIP2-Setup.exe")
     if not os.path.exists(setup):
-        with open(setup, "w") as f:
-            f.write("#!/bin/sh\necho 'wFIP2 setup stand-in: nothing to install'\n")
-        os.chmod(setup, 0o755)
+        # a .NET program, which Mono starts like the program itself: it only leaves "<setup>.ran" beside it
+        src = os.path.join(folder, "setup.cs")
+        with open(src, "w") as f:
+            f.write('class Setup { static void Main() { System.IO.File.WriteAllText('
+                    'System.Reflection.Assembly.GetEntryAssembly().Location + ".ran", "setup stand-in ran\\n"); } }\n')
+        subprocess.run(["mcs", "-out:" + setup, src], check=True, stdout=subprocess.DEVNULL)
     print(folder, flush=True)
     server = http.server.ThreadingHTTPServer(("127.0.0.1", o.port), Handler)
     server.folder = folder

@@ -27,7 +27,7 @@ static struct {
 	P (*desc_new)(const char*, int); P (*desc_search)(P, P); P (*virtual_method)(P, P);
 	uint32_t (*handle_new)(P, int); void (*handle_free)(uint32_t); P (*handle_target)(uint32_t);
 	char* (*array_addr)(P, int, uintptr_t); void (*set_ref)(P, void*, P); P (*corlib)(); P (*object_class)(); P (*intptr_class)();
-	P domain, currentThread, setBackground, fromHandle, beginInvoke, endInvoke, msgClass, waitOne, getWaitHandle; uint32_t wndProc;
+	P domain, fromHandle, beginInvoke, endInvoke, msgClass, waitOne, getWaitHandle; uint32_t wndProc;
 } M;
 
 struct Alt {
@@ -102,6 +102,15 @@ static bool Send(Alt* a, const std::string& b)
 	return true;
 }
 
+static bool monoReady;
+
+// The reader is known to Mono only while it delivers: Mono neither waits for it at exit nor
+// needs to suspend it while it waits for the port.
+struct Attached {
+	P thread = M.domain ? M.attach(M.domain) : nullptr;
+	~Attached() { if (thread) M.detach(thread); }
+};
+
 static bool MonoReady()
 {
 #define L(f, n) *(void**)&M.f = dlsym(RTLD_DEFAULT, n)
@@ -115,12 +124,9 @@ static bool MonoReady()
 	L(object_class, "mono_get_object_class"); L(intptr_class, "mono_get_intptr_class");
 #undef L
 	if (!M.root_domain || !M.set_ref || !(M.domain = M.root_domain())) return false;
-	M.attach(M.domain);	// the first reader; the lookups below need an attached thread
+	Attached t;
 	P swf = M.image_loaded("System.Windows.Forms"), corlib = M.corlib();
 	if (!swf) return false;
-	P thread = M.class_from_name(corlib, "System.Threading", "Thread");
-	M.currentThread = M.method(thread, "get_CurrentThread", 0);
-	M.setBackground = M.method(thread, "set_IsBackground", 1);
 	P control = M.class_from_name(swf, "System.Windows.Forms", "Control");
 	P window = M.class_from_name(swf, "System.Windows.Forms", "NativeWindow");
 	P delegateType = M.class_from_name(swf, "System.Windows.Forms", "XplatUIX11/WndProcDelegate");
@@ -132,7 +138,7 @@ static bool MonoReady()
 	M.waitOne = M.desc_search(M.desc_new("System.Threading.WaitHandle:WaitOne(int)", 1), M.class_from_name(corlib, "System.Threading", "WaitHandle"));
 	P create = M.desc_search(M.desc_new("System.Delegate:CreateDelegate(System.Type,System.Reflection.MethodInfo)", 1), M.class_from_name(corlib, "System", "Delegate"));
 	P wndProc = M.method(window, "WndProc", 4);
-	if (!M.currentThread || !M.setBackground || !delegateType || !M.msgClass || !M.fromHandle || !M.beginInvoke || !M.endInvoke || !M.getWaitHandle || !M.waitOne || !create || !wndProc)
+	if (!delegateType || !M.msgClass || !M.fromHandle || !M.beginInvoke || !M.endInvoke || !M.getWaitHandle || !M.waitOne || !create || !wndProc)
 		return false;
 	void* args[2] = { M.type_object(M.domain, M.class_type(delegateType)), M.method_object(M.domain, wndProc, window) };
 	P exc = nullptr, d = M.invoke(create, nullptr, args, &exc);
@@ -143,8 +149,6 @@ static bool MonoReady()
 
 // Runs the dialog's WndProc(0x401, line) on its UI thread and returns m.Result. No lock is held
 // while the UI thread runs; CloseAltimeter turns a queued delivery into WM_NULL.
-static bool monoReady;
-
 static intptr_t Deliver(Alt* a, const std::string& line)
 {
 	if (!monoReady) return 0;
@@ -253,14 +257,11 @@ static void* Reader(void* p)
 {
 	Alt* a = (Alt*)p;
 	static bool ready = MonoReady();
-	P thread = (monoReady = ready) ? M.attach(M.domain) : nullptr;
-	if (thread) {	// a background thread: the program may end without CloseAltimeter
-		int yes = 1;
-		void* arg[1] = { &yes };
-		P exc = nullptr;
-		M.invoke(M.setBackground, M.invoke(M.currentThread, nullptr, nullptr, &exc), arg, &exc);
+	monoReady = ready;
+	{
+		Attached t;
+		Deliver(a, a->fd >= 0 ? "STATUS:connected." : "ERROR:" + a->error);
 	}
-	Deliver(a, a->fd >= 0 ? "STATUS:connected." : "ERROR:" + a->error);
 	std::string line;
 	while (a->fd >= 0) {
 		std::deque<std::string> inject;
@@ -269,7 +270,10 @@ static void* Reader(void* p)
 			if (a->closed) break;
 			inject.swap(a->inject);
 		}
-		for (std::string& s : inject) Deliver(a, s);
+		if (!inject.empty()) {
+			Attached t;
+			for (std::string& s : inject) Deliver(a, s);
+		}
 		pollfd pf[2] = { { a->fd, POLLIN, 0 }, { a->wake[0], POLLIN, 0 } };
 		if (poll(pf, 2, 100) <= 0) continue;
 		char b[4096];
@@ -277,6 +281,7 @@ static void* Reader(void* p)
 		if (!pf[0].revents) continue;
 		ssize_t n = read(a->fd, b, sizeof b);
 		if (n < 0 && (errno == EINTR || errno == EAGAIN)) continue;
+		Attached t;
 		if (n <= 0) {
 			Deliver(a, "ERROR:The connection to the altimeter was lost.");
 			break;
@@ -286,7 +291,6 @@ static void* Reader(void* p)
 			else if (!line.empty()) Handle(a, line), line.clear();
 		}
 	}
-	if (thread) M.detach(thread);
 	std::lock_guard<std::mutex> g(a->mu);
 	if (a->detached) {
 		EndCapture(a);

@@ -3,8 +3,8 @@
 pseudo-terminal, prints its path as the first stdout line and answers from its own state: on connect
 "#R", "#D", "#Axis" lines, then 18-field wait lines (time, ..., bank last) five times a second.
 Digits select a bank, w waits, d answers the bank's status "O" + 29 values (bank 0: the
-configuration listing), D sends "#BEGIN", the bank's data (bank 0: the "O" status lines of banks 0-5)
-and "#END", E erases the bank, P + 34 bytes (17 words, high byte first) programs the configuration.
+configuration listing), D sends "#Begin", the bank's data (bank 0: the "O" status lines of banks 0-5)
+and "#End", E erases the bank, P + 34 bytes (17 words, high byte first) programs the configuration.
 Usage: python3 raven_sim.py [--apogee FT [FT ...]]   (one simulated flight per bank, from bank 1)"""
 import random
 from parrot_sim import DT, MAIN_RATE, PAD_FT, Parrot, args, atm, serve, temp_f
@@ -30,7 +30,7 @@ class Raven(Parrot):
     def command(self, c, now):
         if c == "D":
             data = [self.status(b) for b in range(6)] if self.bank == 0 else self.data(self.flights.get(self.bank, []))
-            self.dump = iter(["#BEGIN"] + data + ["#END"])
+            self.dump = iter(["#Begin"] + data + ["#End"])
         else:
             super().command(c, now)
 

@@ -214,11 +214,12 @@ static void Handle(Alt* a, const std::string& line)
 		if (a->capturing) {
 			deliver = a->dumping && a->deliverDump;
 			if (!a->dumping) {
-				a->dumping = line == "#BEGIN";
+				a->dumping = line == "#Begin";
 				deliver = !a->dumping;
 			}
-			else if (line == "#END") {
+			else if (line == "#End") {
 				EndCapture(a);
+				deliver = false;
 				extra = "DNLOAD:DONE";
 			}
 			else {
@@ -308,9 +309,10 @@ int* OpenAltimeter(const char* altType, const char* comPort, void* hWndLive, voi
 	a->hwnd = (intptr_t)hWndParent;
 	std::string port = Path(comPort);
 	for (auto& row : a->status) for (int& v : row) v = -1;
-	a->fd = open(port.c_str(), O_RDWR | O_NOCTTY);
+	a->fd = open(port.c_str(), O_RDWR | O_NOCTTY | O_NONBLOCK);
 	termios tio;
 	if (a->fd >= 0 && tcgetattr(a->fd, &tio) == 0) {
+		fcntl(a->fd, F_SETFL, 0);
 		cfmakeraw(&tio);
 		cfsetspeed(&tio, B115200);
 		tio.c_cflag |= CLOCAL | CREAD;
@@ -407,7 +409,7 @@ int CanDoDirectDownload(int* alt)
 	return alt && (((Alt*)alt)->type.find("Raven") != std::string::npos || ((Alt*)alt)->type.find("Sparrow") != std::string::npos);
 }
 
-// Sends bank + command; the device answers with "#BEGIN", the data lines and "#END". The lines in
+// Sends bank + command; the device answers with "#Begin", the data lines and "#End". The lines in
 // between go to fileName (appended for a Raven, whose dialog wrote a header first). A Raven's
 // dialog gets DNLOAD:<time> progress instead of the lines; everyone gets DNLOAD:DONE at the end.
 int DownloadFlight(int* alt, int flightNum, const char* fileName, int maxLines, const char* command)

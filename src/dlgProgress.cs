@@ -18,6 +18,7 @@ namespace Parrot1
 		public bool HasLanded;
 		private Button buttonCancel;
 		private bool cancelled;
+		private bool disposeAfterDialog;
 
 		public dlgProgress()
 		{
@@ -32,6 +33,34 @@ namespace Parrot1
 			return cancelled;
 		}
 
+		/// <summary>
+		/// The owner ends the dialog by hiding and disposing it inside ShowDialog. Mono enables the
+		/// other windows again only when a modal dialog closes with a result, and keeps a dialog
+		/// disposed inside its loop as the modal window; so hiding gives a result, and the
+		/// disposal waits until ShowDialog returns.
+		/// </summary>
+		public new DialogResult ShowDialog(IWin32Window owner)
+		{
+			DialogResult result = base.ShowDialog(owner);
+			if (disposeAfterDialog)
+				Dispose();
+			return result;
+		}
+
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (!Visible && Modal)
+				DialogResult = DialogResult.OK;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			disposeAfterDialog = disposing && Modal;
+			if (!disposeAfterDialog)
+				base.Dispose(disposing);
+		}
+
 		private void buttonCancel_Click(object sender, EventArgs e)
 		{
 			cancelled = true;
@@ -44,7 +73,7 @@ namespace Parrot1
 		/// </summary>
 		private void dlgProgress_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (e.CloseReason == CloseReason.UserClosing && !cancelled)
+			if (e.CloseReason == CloseReason.UserClosing && !cancelled && Visible)
 			{
 				buttonCancel_Click(sender, e);
 				e.Cancel = true;

@@ -19,8 +19,8 @@ namespace Parrot1
         protected override void WndProc(ref Message m)
         {
             const int WM_USER_MESSAGE = 0x401;
-            // Mono's own mouse-enter message is also 0x401, with no line in LParam.
-            switch (m.LParam != IntPtr.Zero ? m.Msg : 0)
+            // Mono's own mouse-enter message is also 0x401; the driver marks its lines with WParam 0x414C54.
+            switch (m.WParam == (IntPtr)0x414C54 ? m.Msg : 0)
             {
                 case WM_USER_MESSAGE:
 

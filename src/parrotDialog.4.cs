@@ -356,7 +356,9 @@ namespace Parrot1
 			lastReadTime = -100.0;
 			writeCharPosition = 0;
 			readModeActive = false;
-
+			string launchSiteAltitude = Form1.GetMyIni("Altimeter", "LaunchSiteAltitude");
+			if (launchSiteAltitude.Length > 0)
+				textBoxLaunchSiteAltitude.Text = launchSiteAltitude;
 
 			if (comPortName.Length > 0)
 			{

@@ -4,7 +4,8 @@ its path as the first stdout line and answers the Parrot protocol from its own s
 (a counter that steps by 1 per line, bank last), digits select a bank, w waits, d dumps the selected
 bank (flights it simulated, ending with the -1 marker line; bank 0 = configuration and calibration
 memory), E erases the bank, P + 12 bytes programs the six configuration words.
-Usage: python3 parrot_sim.py [--apogee FT [FT ...]]   (one simulated flight per bank, from bank 1)"""
+Usage: python3 parrot_sim.py [--apogee FT [FT ...]] [--config 12CHARS] [--period S]
+(one simulated flight per bank from bank 1; the program string it holds; seconds between wait lines)"""
 import argparse, os, random, select, time, tty
 
 G, PAD_FT, DT, MAIN_FT, MAIN_RATE = 32.174, 1000.0, 0.05, 500.0, 18.0
@@ -19,26 +20,29 @@ def temp_f(ft):
 
 
 def flight(apogee, thrust_g=8.0, drogue=60.0):
-    """Samples (t, height AGL ft, velocity ft/s, axial g, fired outputs 1=apogee 2=main) every DT s
-    from ignition to 1 s after landing: a constant-thrust burn sized to reach the apogee, a coast,
-    then descent under drogue and main."""
+    """Samples (t, height AGL ft, velocity ft/s, axial g, status bits) every DT s from ignition to
+    1 s after landing: a constant-thrust burn sized to reach the apogee, a coast, then descent under
+    drogue and main. Status bits, once set, stay set: 1 liftoff, 2 burnout, 4 apogee detected,
+    8 apogee fired, 16 main fired, 32 3rd fired (barometric apogee, 0.5 s later)."""
     an = (thrust_g - 1) * G
     burn = (apogee / (an / 2 + an * an / (2 * G))) ** 0.5
     vb, hb = an * burn, an * burn * burn / 2
-    out, t, h, landed = [], 0.0, 0.0, None
+    top = burn + vb / G
+    out, t, h, st, landed = [], 0.0, 0.0, 0, None
     while landed is None or t < landed + 1:
         if t < burn:
-            h, v, g, ev = an * t * t / 2, an * t, thrust_g, 0
-        elif t < burn + vb / G:
+            h, v, g = an * t * t / 2, an * t, thrust_g
+        elif t < top:
             c = t - burn
-            h, v, g, ev = hb + vb * c - G * c * c / 2, vb - G * c, 0.0, 0
+            h, v, g = hb + vb * c - G * c * c / 2, vb - G * c, 0.0
         else:
-            rate = drogue if h > MAIN_FT else MAIN_RATE
-            h = max(h - rate * DT, 0.0)
-            v, g, ev = -rate if h else 0.0, 1.0, 1 | (2 if h <= MAIN_FT else 0)
+            h = max(h - (drogue if h > MAIN_FT else MAIN_RATE) * DT, 0.0)
+            v, g = -(drogue if h > MAIN_FT else MAIN_RATE) if h else 0.0, 1.0
+            st |= 16 if h <= MAIN_FT else 0
             if not h and landed is None:
                 landed = t
-        out.append((round(t, 3), h, v, g, ev))
+        st |= (1 if t >= 0.1 else 0) | (2 if t >= burn else 0) | (12 if t >= top else 0) | (32 if t >= top + 0.5 else 0)
+        out.append((round(t, 3), h, v, g, st))
         t += DT
     return out
 
@@ -53,12 +57,13 @@ CAL = [("D10 E10 C11 D11 F11", (12, 2000, 0, 98, 164)), ("C12 D12 G12 C13 D13", 
 
 
 class Parrot:
-    period, payload_len = 1.0, 12
+    payload_len = 12
     WORDS = words(b"vhrJvZ@L@rNT")
 
-    def __init__(self, apogees):
+    def __init__(self, apogees, config=None, period=1.0):
         self.flights = {i + 1: flight(a) for i, a in enumerate(apogees[:5])}
-        self.words, self.out, self.payload, self.count = list(self.WORDS), bytearray(), None, 0
+        self.words = words(config.encode("latin-1")) if config else list(self.WORDS)
+        self.out, self.payload, self.count, self.period = bytearray(), None, 0, period
 
     def send(self, s):
         self.out += s.encode("latin-1") + b"\n\r"
@@ -108,13 +113,14 @@ class Parrot:
             self.send(self.wait_line(now))
             self.next = now + self.period
 
-    def row(self, t, h, g, f7):
-        return "%.3f\t%d\t%d\t850\t2048\t%d\t%d\t%d" % (t, round(g * 100) + random.randint(-2, 2), random.randint(-2, 2),
+    def row(self, t, h, g, st, f7):
+        """Fields: time, axial and lateral g*100, battery V*100, status bits, degF*10, atm*10000, bank."""
+        return "%.3f\t%d\t%d\t850\t%d\t%d\t%d\t%d" % (t, round(g * 100) + random.randint(-2, 2), random.randint(-2, 2), st,
                                                       round(temp_f(PAD_FT + h) * 10), round(atm(PAD_FT + h) * 10000), f7)
 
     def wait_line(self, now):
         self.count = (self.count + 1) % 65536
-        return self.row(self.count, 0.0, 1.0, self.bank)
+        return self.row(self.count, 0.0, 1.0, 0, self.bank)
 
     def memory(self):
         m = [0] * 2807
@@ -137,7 +143,7 @@ class Parrot:
             return ["%.3f\t" % (i * 0.005) + "\t".join(map(str, m[i * 7:i * 7 + 7])) for i in range(401)]
         f = self.flights.get(self.bank, [])
         end = f[-1][0] + DT if f else 0.0
-        return [self.row(t, h, g, self.bank) for t, h, v, g, ev in f] + ["%.3f\t-1\t-1\t-1\t-1\t-1\t-1\t%d" % (end, self.bank)]
+        return [self.row(t, h, g, st, self.bank) for t, h, v, g, st in f] + ["%.3f\t-1\t-1\t-1\t-1\t-1\t-1\t%d" % (end, self.bank)]
 
 
 def serve(dev):
@@ -174,8 +180,11 @@ def serve(dev):
 def args():
     p = argparse.ArgumentParser()
     p.add_argument("--apogee", type=float, nargs="+", default=[1500, 900], help="apogee (ft) of the flight in bank 1, 2, ...")
+    p.add_argument("--config", help="12-character program string held at start (default: the factory one)")
+    p.add_argument("--period", type=float, default=1.0, help="seconds between wait lines")
     return p.parse_args()
 
 
 if __name__ == "__main__":
-    serve(Parrot(args().apogee))
+    a = args()
+    serve(Parrot(a.apogee, a.config, a.period))

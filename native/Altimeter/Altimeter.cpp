@@ -27,7 +27,7 @@ static struct {
 	P (*desc_new)(const char*, int); P (*desc_search)(P, P); P (*virtual_method)(P, P);
 	uint32_t (*handle_new)(P, int); void (*handle_free)(uint32_t); P (*handle_target)(uint32_t);
 	char* (*array_addr)(P, int, uintptr_t); void (*set_ref)(P, void*, P); P (*corlib)(); P (*object_class)(); P (*intptr_class)();
-	P domain, fromHandle, beginInvoke, endInvoke, msgClass, waitOne, getWaitHandle; uint32_t wndProc;
+	P domain, fromHandle, beginInvoke, endInvoke, msgClass, waitOne, getWaitHandle, create, window, delegateType, wndProc;
 } M;
 
 struct Alt {
@@ -35,6 +35,8 @@ struct Alt {
 	int fd = -1, wake[2] = {-1, -1};
 	std::string error;
 	intptr_t hwnd;
+	P domain = nullptr;
+	uint32_t wndProc = 0;
 	pthread_t reader;
 	std::mutex mu;
 	bool closed = false, delivering = false, detached = false;
@@ -102,12 +104,11 @@ static bool Send(Alt* a, const std::string& b)
 	return true;
 }
 
-static bool monoReady;
-
 // The reader is known to Mono only while it delivers: Mono neither waits for it at exit nor
-// needs to suspend it while it waits for the port.
+// needs to suspend it while it waits for the port. It joins the domain of the dialog.
 struct Attached {
-	P thread = M.domain ? M.attach(M.domain) : nullptr;
+	P thread;
+	Attached(P domain) : thread(domain ? M.attach(domain) : nullptr) {}
 	~Attached() { if (thread) M.detach(thread); }
 };
 
@@ -124,43 +125,46 @@ static bool MonoReady()
 	L(object_class, "mono_get_object_class"); L(intptr_class, "mono_get_intptr_class");
 #undef L
 	if (!M.root_domain || !M.set_ref || !(M.domain = M.root_domain())) return false;
-	Attached t;
+	Attached t(M.domain);
 	P swf = M.image_loaded("System.Windows.Forms"), corlib = M.corlib();
 	if (!swf) return false;
 	P control = M.class_from_name(swf, "System.Windows.Forms", "Control");
-	P window = M.class_from_name(swf, "System.Windows.Forms", "NativeWindow");
-	P delegateType = M.class_from_name(swf, "System.Windows.Forms", "XplatUIX11/WndProcDelegate");
+	M.window = M.class_from_name(swf, "System.Windows.Forms", "NativeWindow");
+	M.delegateType = M.class_from_name(swf, "System.Windows.Forms", "XplatUIX11/WndProcDelegate");
 	M.msgClass = M.class_from_name(swf, "System.Windows.Forms", "Msg");
 	M.fromHandle = M.method(control, "FromHandle", 1);
 	M.beginInvoke = M.method(control, "BeginInvoke", 2);
 	M.endInvoke = M.method(control, "EndInvoke", 1);
 	M.getWaitHandle = M.method(M.class_from_name(corlib, "System", "IAsyncResult"), "get_AsyncWaitHandle", 0);
 	M.waitOne = M.desc_search(M.desc_new("System.Threading.WaitHandle:WaitOne(int)", 1), M.class_from_name(corlib, "System.Threading", "WaitHandle"));
-	P create = M.desc_search(M.desc_new("System.Delegate:CreateDelegate(System.Type,System.Reflection.MethodInfo)", 1), M.class_from_name(corlib, "System", "Delegate"));
-	P wndProc = M.method(window, "WndProc", 4);
-	if (!delegateType || !M.msgClass || !M.fromHandle || !M.beginInvoke || !M.endInvoke || !M.getWaitHandle || !M.waitOne || !create || !wndProc)
-		return false;
-	void* args[2] = { M.type_object(M.domain, M.class_type(delegateType)), M.method_object(M.domain, wndProc, window) };
-	P exc = nullptr, d = M.invoke(create, nullptr, args, &exc);
-	if (!d || exc) return false;
-	M.wndProc = M.handle_new(d, 0);
-	return true;
+	M.create = M.desc_search(M.desc_new("System.Delegate:CreateDelegate(System.Type,System.Reflection.MethodInfo)", 1), M.class_from_name(corlib, "System", "Delegate"));
+	M.wndProc = M.window ? M.method(M.window, "WndProc", 4) : nullptr;
+	return M.delegateType && M.msgClass && M.fromHandle && M.beginInvoke && M.endInvoke && M.getWaitHandle && M.waitOne && M.create && M.wndProc;
+}
+
+// The delegate to NativeWindow.WndProc in the dialog's domain; the caller is attached to it.
+static uint32_t WndProcDelegate(P domain)
+{
+	void* args[2] = { M.type_object(domain, M.class_type(M.delegateType)), M.method_object(domain, M.wndProc, M.window) };
+	P exc = nullptr, d = M.invoke(M.create, nullptr, args, &exc);
+	return d && !exc ? M.handle_new(d, 0) : 0;
 }
 
 // Runs the dialog's WndProc(0x401, line) on its UI thread and returns m.Result. No lock is held
 // while the UI thread runs; CloseAltimeter turns a queued delivery into WM_NULL.
 static intptr_t Deliver(Alt* a, const std::string& line)
 {
-	if (!monoReady) return 0;
+	if (!a->wndProc) return 0;
 	P exc = nullptr;
 	void* h[1] = { &a->hwnd };
 	P control = M.invoke(M.fromHandle, nullptr, h, &exc);
 	if (!control || exc) return 0;
-	intptr_t v[3] = { a->hwnd, 0, (intptr_t)line.c_str() };
+	// WParam 0x414C54 marks the driver's lines: Mono's own WM_MOUSE_ENTER is also 0x401, with a stale LParam.
+	intptr_t v[3] = { a->hwnd, 0x414C54, (intptr_t)line.c_str() };
 	int msg = 0x401;
-	P args = M.array_new(M.domain, M.object_class(), 4);
-	P msgBox = M.box(M.domain, M.msgClass, &msg);
-	P items[4] = { M.box(M.domain, M.intptr_class(), &v[0]), msgBox, M.box(M.domain, M.intptr_class(), &v[1]), M.box(M.domain, M.intptr_class(), &v[2]) };
+	P args = M.array_new(a->domain, M.object_class(), 4);
+	P msgBox = M.box(a->domain, M.msgClass, &msg);
+	P items[4] = { M.box(a->domain, M.intptr_class(), &v[0]), msgBox, M.box(a->domain, M.intptr_class(), &v[1]), M.box(a->domain, M.intptr_class(), &v[2]) };
 	for (int i = 0; i < 4; i++) M.set_ref(args, M.array_addr(args, sizeof(P), i), items[i]);
 	{
 		std::lock_guard<std::mutex> g(a->mu);
@@ -169,7 +173,7 @@ static intptr_t Deliver(Alt* a, const std::string& line)
 		a->delivering = true;
 	}
 	intptr_t result = 0;
-	void* bargs[2] = { M.handle_target(M.wndProc), args };
+	void* bargs[2] = { M.handle_target(a->wndProc), args };
 	P ar = M.invoke(M.beginInvoke, control, bargs, &exc);
 	P wait = ar && !exc ? M.invoke(M.virtual_method(ar, M.getWaitHandle), ar, nullptr, &exc) : nullptr;
 	while (wait && !exc) {
@@ -258,10 +262,10 @@ static void* Reader(void* p)
 {
 	Alt* a = (Alt*)p;
 	static bool ready = MonoReady();
-	monoReady = ready;
 	{
-		Attached t;
-		Deliver(a, a->fd >= 0 ? "STATUS:connected." : "ERROR:" + a->error);
+		Attached t(a->domain);
+		a->wndProc = ready && a->domain ? WndProcDelegate(a->domain) : 0;
+		Deliver(a, a->fd >= 0 ? "STATUS:connected.\r\n" : "ERROR:" + a->error);
 	}
 	std::string line;
 	while (a->fd >= 0) {
@@ -272,7 +276,7 @@ static void* Reader(void* p)
 			inject.swap(a->inject);
 		}
 		if (!inject.empty()) {
-			Attached t;
+			Attached t(a->domain);
 			for (std::string& s : inject) Deliver(a, s);
 		}
 		pollfd pf[2] = { { a->fd, POLLIN, 0 }, { a->wake[0], POLLIN, 0 } };
@@ -282,7 +286,7 @@ static void* Reader(void* p)
 		if (!pf[0].revents) continue;
 		ssize_t n = read(a->fd, b, sizeof b);
 		if (n < 0 && (errno == EINTR || errno == EAGAIN)) continue;
-		Attached t;
+		Attached t(a->domain);
 		if (n <= 0) {
 			Deliver(a, "ERROR:The connection to the altimeter was lost.");
 			break;
@@ -307,6 +311,8 @@ int* OpenAltimeter(const char* altType, const char* comPort, void* hWndLive, voi
 	Alt* a = new Alt;
 	a->type = altType ? altType : "";
 	a->hwnd = (intptr_t)hWndParent;
+	P (*domainGet)() = (P (*)())dlsym(RTLD_DEFAULT, "mono_domain_get");
+	a->domain = domainGet ? domainGet() : nullptr;
 	std::string port = Path(comPort);
 	for (auto& row : a->status) for (int& v : row) v = -1;
 	a->fd = open(port.c_str(), O_RDWR | O_NOCTTY | O_NONBLOCK);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Parrot1;
@@ -12,6 +13,9 @@ namespace Parrot1.Tests
 {
 	public class ManufacturingTests
 	{
+		[DllImport("libRocketFlight.so")]
+		static extern bool ShiftKeyStartup();
+
 		static IEnumerable<Control> All(Control c)
 		{
 			yield return c;
@@ -46,12 +50,13 @@ namespace Parrot1.Tests
 					}
 				}
 			};
-			Process keys = Process.Start(new ProcessStartInfo("xdotool", "keydown Shift_L Control_L sleep 4 keyup Shift_L Control_L") { UseShellExecute = false });
-			Thread.Sleep(500);
+			Process keys = Process.Start(new ProcessStartInfo("xdotool", "keydown Shift_L Control_L sleep 30") { UseShellExecute = false });
+			for (int i = 0; i < 50 && !ShiftKeyStartup(); i++) Thread.Sleep(100);
 			answer.Start();
 			Form1 main = new Form1(new string[0]);
 			answer.Stop();
-			keys.WaitForExit();
+			keys.Kill();
+			Process.Start(new ProcessStartInfo("xdotool", "keyup Shift_L Control_L") { UseShellExecute = false }).WaitForExit();
 			main.Close();
 			try
 			{

@@ -321,8 +321,9 @@ namespace Parrot1
 		{
 			const int WM_STDMSG=0x401;
 
-			// Mono's own mouse-enter message is also 0x401, with no line in LParam.
-			if (m.Msg == WM_STDMSG && m.LParam != IntPtr.Zero)
+			// Mono's own mouse-enter message is also 0x401, with the previous message's LParam; the
+			// driver marks its lines with WParam "LINE".
+			if (m.Msg == WM_STDMSG && m.WParam == (IntPtr)0x4C494E45)
 			{
 				IntPtr rslt = (IntPtr)(0);
 				// Result 0 is the default reply; only a live download sample still in progress

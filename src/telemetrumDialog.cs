@@ -71,8 +71,9 @@ namespace Parrot1
 		protected override void WndProc(ref Message m)
 		{
 			// Message 0x401 carries one text line from the altimeter library in LParam;
-			// Mono's own mouse-enter message is also 0x401, with no line.
-			if (m.Msg == 0x401 && m.LParam != IntPtr.Zero)
+			// Mono's own mouse-enter message is also 0x401, with the previous message's LParam; the
+			// driver marks its lines with WParam "LINE".
+			if (m.Msg == 0x401 && m.WParam == (IntPtr)0x4C494E45)
 			{
 				m.Result = IntPtr.Zero;
 				textBoxLive.AppendText(Marshal.PtrToStringAnsi(m.LParam) + "\r\n");

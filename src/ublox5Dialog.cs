@@ -201,8 +201,9 @@ namespace Parrot1
 			// Message 0x401 (WM_USER + 1) carries one ANSI text line from the native altimeter
 			// library in LParam. It is handled here and never passed to the base WndProc, so the
 			// default handling never sees it.
-			// Mono's own mouse-enter message is also 0x401, with no line in LParam.
-			if (m.Msg == 0x401 && m.LParam != IntPtr.Zero)
+			// Mono's own mouse-enter message is also 0x401, with the previous message's LParam; the
+			// driver marks its lines with WParam "LINE".
+			if (m.Msg == 0x401 && m.WParam == (IntPtr)0x4C494E45)
 			{
 				IntPtr hy = new IntPtr(0);
 				m.Result = hy ;

@@ -14,7 +14,7 @@ Each received character is a command:
   0  "#Pad <ft ASL>";  1-5  select the bank and send its line
      "#F<n> <addr> <counter> <apogee ft>", or "#F<n> FFFFFFFF" when empty
   E  erase the selected bank, answer "#E<n> FFFFFFFF"
-  d  dump the selected bank: its $FWFLT readings, then the line "#End"; a second 'd' is
+  d  dump the selected bank: the line "#Begin", its $FWFLT readings, then "#End"; a second 'd' is
      ignored until a bank is selected again
   U  firmware upload: every byte that follows is taken until 1 s passes without one, then
      "#Upload <n> bytes"
@@ -134,6 +134,7 @@ class Sparrow:
             self.send("#E%d FFFFFFFF" % self.bank)
         elif c == "d" and self.armed:
             self.armed = False
+            self.send("#Begin")
             if self.bank and self.banks[self.bank]:
                 for s in self.banks[self.bank][1]:
                     self.reading("$FWFLT", *s)

@@ -299,6 +299,13 @@ namespace Parrot1
 			}
 			base.WndProc (ref m);
 		}
+		private void cfgDialog_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			CloseAltimeter(altimeter) ;
+			sw.Close() ;
+			Form1.dlgWind.WindowClosing(this) ;
+		}
+
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
@@ -461,6 +468,7 @@ namespace Parrot1
 			this.Name = "ublox5Dialog";
 			this.ShowInTaskbar = false;
 			this.Text = "UBlox-5";
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.cfgDialog_FormClosing);
 			this.tabCfg.ResumeLayout(false);
 			this.tabPageStatus.ResumeLayout(false);
 			this.tabPageStatus.PerformLayout();

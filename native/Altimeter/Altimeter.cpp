@@ -103,6 +103,7 @@ static bool Send(Alt* a, const std::string& b)
 }
 
 static bool monoReady;
+static P openDomain;	// the AppDomain of the dialogs (a test host runs them outside the root domain)
 
 // The reader is known to Mono only while it delivers: Mono neither waits for it at exit nor
 // needs to suspend it while it waits for the port.
@@ -123,7 +124,7 @@ static bool MonoReady()
 	L(array_addr, "mono_array_addr_with_size"); L(set_ref, "mono_gc_wbarrier_set_arrayref"); L(corlib, "mono_get_corlib");
 	L(object_class, "mono_get_object_class"); L(intptr_class, "mono_get_intptr_class");
 #undef L
-	if (!M.root_domain || !M.set_ref || !(M.domain = M.root_domain())) return false;
+	if (!M.root_domain || !M.set_ref || !(M.domain = openDomain ? openDomain : M.root_domain())) return false;
 	Attached t;
 	P swf = M.image_loaded("System.Windows.Forms"), corlib = M.corlib();
 	if (!swf) return false;
@@ -310,6 +311,8 @@ extern "C" {
 int* OpenAltimeter(const char* altType, const char* comPort, void* hWndLive, void* hWndStatus, void* hWndParent)
 {
 	Alt* a = new Alt;
+	P (*domainGet)() = (P (*)())dlsym(RTLD_DEFAULT, "mono_domain_get");
+	if (!openDomain && domainGet) openDomain = domainGet();
 	a->type = altType ? altType : "";
 	a->hwnd = (intptr_t)hWndParent;
 	std::string port = Path(comPort);

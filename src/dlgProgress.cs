@@ -18,7 +18,6 @@ namespace Parrot1
 		public bool HasLanded;
 		private Button buttonCancel;
 		private bool cancelled;
-		private bool disposeAfterDialog;
 
 		public dlgProgress()
 		{
@@ -31,34 +30,6 @@ namespace Parrot1
 		public bool IsCancelled()
 		{
 			return cancelled;
-		}
-
-		/// <summary>
-		/// The owner ends the dialog by hiding and disposing it inside ShowDialog. Mono enables the
-		/// other windows again only when a modal dialog closes with a result, and keeps a dialog
-		/// disposed inside its loop as the modal window; so hiding gives a result, and the
-		/// disposal waits until ShowDialog returns.
-		/// </summary>
-		public new DialogResult ShowDialog(IWin32Window owner)
-		{
-			DialogResult result = base.ShowDialog(owner);
-			if (disposeAfterDialog)
-				Dispose();
-			return result;
-		}
-
-		protected override void OnVisibleChanged(EventArgs e)
-		{
-			base.OnVisibleChanged(e);
-			if (!Visible && Modal)
-				DialogResult = DialogResult.OK;
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			disposeAfterDialog = disposing && Modal;
-			if (!disposeAfterDialog)
-				base.Dispose(disposing);
 		}
 
 		private void buttonCancel_Click(object sender, EventArgs e)
@@ -78,6 +49,17 @@ namespace Parrot1
 				buttonCancel_Click(sender, e);
 				e.Cancel = true;
 			}
+		}
+
+		/// <summary>
+		/// Mono enables the forms a modal ShowDialog disabled only on FormClosed, which Dispose
+		/// does not raise.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && Modal)
+				OnFormClosed(new FormClosedEventArgs(CloseReason.None));
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()

@@ -201,8 +201,9 @@ namespace Parrot1
 			// Message 0x401 (WM_USER + 1) carries one ANSI text line from the native altimeter
 			// library in LParam. It is handled here and never passed to the base WndProc, so the
 			// default handling never sees it.
-			// Mono's own mouse-enter message is also 0x401, with no line in LParam.
-			if (m.Msg == 0x401 && m.LParam != IntPtr.Zero)
+			// Mono's own mouse-enter message is also 0x401, with the previous message's LParam; the
+			// driver marks its lines with WParam 0x414C54.
+			if (m.Msg == 0x401 && m.WParam == (IntPtr)0x414C54)
 			{
 				IntPtr hy = new IntPtr(0);
 				m.Result = hy ;
@@ -298,6 +299,13 @@ namespace Parrot1
 			}
 			base.WndProc (ref m);
 		}
+		private void cfgDialog_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			CloseAltimeter(altimeter) ;
+			sw.Close() ;
+			Form1.dlgWind.WindowClosing(this) ;
+		}
+
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
@@ -460,6 +468,7 @@ namespace Parrot1
 			this.Name = "ublox5Dialog";
 			this.ShowInTaskbar = false;
 			this.Text = "UBlox-5";
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.cfgDialog_FormClosing);
 			this.tabCfg.ResumeLayout(false);
 			this.tabPageStatus.ResumeLayout(false);
 			this.tabPageStatus.PerformLayout();

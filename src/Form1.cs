@@ -114,7 +114,7 @@ namespace Parrot1 {
       // check for file updates
       networkAvailable = false;
       string flightToOpen = "";
-      if (args.Length == 1 && args[0][0] != '/') {
+      if (args.Length == 1 && (args[0][0] != '/' || File.Exists(args[0]))) {
         flightToOpen = args[0];
       } else {
         try {
@@ -240,7 +240,7 @@ namespace Parrot1 {
               location.Y += dlgWind.Height + topForm.Height / 20;
               dlgParm.Location = location;
             }
-            string wind = "Flight: " + flightToOpen.Substring(flightToOpen.LastIndexOf('\\') + 1);
+            string wind = "Flight: " + flightToOpen.Substring(flightToOpen.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             dlgWind.listBoxWindows.Items.Add(wind);
             dlgWind.formList.Add(pg);
             dlgWind.SelectLast();
@@ -343,7 +343,7 @@ namespace Parrot1 {
             location.Y += dlgWind.Height + topForm.Height / 20;
             dlgParm.Location = location;
           }
-          string wind = "Flight: " + ofd.FileName.Substring(ofd.FileName.LastIndexOf('\\') + 1);
+          string wind = "Flight: " + ofd.FileName.Substring(ofd.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
           dlgWind.listBoxWindows.Items.Add(wind);
           dlgWind.formList.Add(pg);
           dlgWind.SelectLast();

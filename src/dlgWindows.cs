@@ -56,7 +56,7 @@ namespace Parrot1
                 {
                     // Keeps only the file name: "C:\f\a.fl" gives "a.fl". With no backslash, p is
                     // 0 and the whole string is kept.
-                    int p = fn.LastIndexOf('\\') + 1;
+                    int p = fn.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
                     string s = fn.Substring(p);
                     listBoxWindows.Items[listBoxWindows.SelectedIndex] = "Flight: " + s;
                 }
@@ -124,7 +124,7 @@ namespace Parrot1
             if (k < 0) return;
             Form f = formList[k];
             f.Visible = true;
-            f.Focus();
+            f.Activate();
             
             // Choosing any entry that is not an altimeter hides every altimeter view.
             if (!listBoxWindows.Items[k].ToString().Contains("Altimeter"))

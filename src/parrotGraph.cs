@@ -314,7 +314,7 @@ namespace Parrot1
 			if (((MenuItem)obj).Text == "Edit Title")
 			{
 				dlgEditTitle dlg = new dlgEditTitle();
-				dlg.txtBoxTitle.Text = dataFileName.Substring(dataFileName.LastIndexOf('\\') + 1);
+				dlg.txtBoxTitle.Text = dataFileName.Substring(dataFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
 				if (titleString.Length > 0)
 				{
 					dlg.txtBoxTitle.Text = titleString;
@@ -461,7 +461,7 @@ namespace Parrot1
 				string[] files = inputFileName.Split(new Char[] { '|' });//pipe character seperator
 				foreach (string fileName in files) {
 					if (LoadDataFile(rf, fileName, textBoxRaw.Handle) == 0) {
-						string tabText = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+						string tabText = fileName.Substring(fileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
 						tabCtrl.TabPages.Add(tabText);
 						TabPage tab = tabCtrl.TabPages[tabCtrl.TabCount - 1];
 						TextBox raw = new TextBox();
@@ -1151,7 +1151,9 @@ namespace Parrot1
 			int majorFreq = 50;
 			int minorTicsPerMajor = 5;
 			int ticOption = 0;
-			this.ScaleAxis(ref curveMin, ref curveMax, majorFreq, minorTicsPerMajor, ticOption);
+			// Set limits are labelled as panel1_AddCurveData draws them, unscaled.
+			if (limits[Legend].MinPlot == 1e+37f && limits[Legend].MaxPlot == -1e+37f)
+				this.ScaleAxis(ref curveMin, ref curveMax, majorFreq, minorTicsPerMajor, ticOption);
 
 			int tickSize = (int)size.Height / 2;
 			int minorTickSize = (int)size.Height / 4;
@@ -1239,7 +1241,7 @@ namespace Parrot1
 				Brush drawBrush = new SolidBrush(Color.Black);
 				Font titleFont = new Font("Arial", 15, FontStyle.Regular, GraphicsUnit.Point);
 				// With no custom title, the title is the file name without its folder.
-				string fn = dataFileName.Substring(dataFileName.LastIndexOf('\\') + 1);
+				string fn = dataFileName.Substring(dataFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
 				if (titleString.Length > 0)
 				{
 					fn = titleString;
@@ -1417,7 +1419,7 @@ namespace Parrot1
 			else {
 				dlg.textBoxMinValid.Text = curLimits.MinValue.ToString();
 			}
-			if (curLimits.MaxPlot < 1e+36) {
+			if (curLimits.MaxValid < 1e+36) {
 				dlg.textBoxMaxValid.Text = curLimits.MaxValid.ToString();
 			}
 			else {
@@ -1880,7 +1882,7 @@ namespace Parrot1
 
 
 		public void CopyTo() {
-			string fn = dataFileName.Substring(dataFileName.LastIndexOf('\\') + 1);
+			string fn = dataFileName.Substring(dataFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
 			string dataPath = dataFileName.Substring(0, dataFileName.LastIndexOf('\\') + 1);
 			string newfn = "";
 
@@ -1902,8 +1904,8 @@ namespace Parrot1
 		}
 		public  string Rename()
 		{
-			string fn = dataFileName.Substring(dataFileName.LastIndexOf('\\')+1);
-			string dataPath = dataFileName.Substring(0, dataFileName.LastIndexOf('\\')+1);
+			string fn = dataFileName.Substring(dataFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
+			string dataPath = dataFileName.Substring(0, dataFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
 			string newfn = "";
 
 			dlgRename dlg = new dlgRename();
@@ -2039,8 +2041,15 @@ namespace Parrot1
 					}
 
 					dataGridInfo[0, ix].Value = infoKey;
+					// As InitializeThis lays the grid out, a MAX value shares the row of its MIN.
+					if (infoKey.Contains(" - MAX")) {
+						dataGridInfo[0, ix].Value = infoKey.Substring(0, infoKey.IndexOf(" - MAX"));
+						dataGridInfo[2, ix].Value = launchData.ToString(formatSpec);
+						continue;
+					}
+					if (infoKey.Contains(" - MIN")) dataGridInfo[0, ix].Value = infoKey.Substring(0, infoKey.IndexOf(" - MIN"));
 					//now update the value
-					if (dataGridInfo[2, ix].ReadOnly) {
+					if (infoKey != "Ambient PreLaunch Temp (degF)" && infoKey != "Average PreLaunch Altitude (ft)") {
 						dataGridInfo[1, ix].Value = launchData.ToString(formatSpec);
 					}
 					if (infoKey == "Ambient PreLaunch Temp (degF)")
@@ -2054,11 +2063,12 @@ namespace Parrot1
 						dataGridInfo[2, ix].Value = launchData.ToString(formatSpec);
 						dataGridInfo[2, ix].Style.BackColor = Color.White;
 						dataGridInfo[2, ix].ReadOnly = false;
-					} else {
+					} else if (!infoKey.Contains(" - MIN")) {
 						dataGridInfo[2, ix].Value = "";
 						dataGridInfo[2, ix].Style.BackColor = dataGridInfo[3, ix].Style.BackColor;
 						dataGridInfo[2, ix].ReadOnly = true;
 					}
+					ix++;
 				}
 			}
 			watchGridForChange = true;
@@ -2116,7 +2126,7 @@ namespace Parrot1
 			Point p = new Point(0, 0);
 			// The cached graph bitmap is stretched to the full printable width and half of its
 			// height.
-			g.DrawImage(bm, 0f, 0f, g.VisibleClipBounds.Width, g.VisibleClipBounds.Height/2);
+			g.DrawImage(bm, 0f, 0f, ppea.PageBounds.Width, ppea.PageBounds.Height/2);
 
 			ppea.HasMorePages = false;
 		}
@@ -2312,6 +2322,7 @@ namespace Parrot1
             this.dataGridInfo.GridColor = System.Drawing.SystemColors.ControlDarkDark;
             this.dataGridInfo.Location = new System.Drawing.Point(145, 282);
             this.dataGridInfo.Name = "dataGridInfo";
+            this.dataGridInfo.Dock = System.Windows.Forms.DockStyle.Right;
             this.dataGridInfo.Size = new System.Drawing.Size(478, 305);
             this.dataGridInfo.TabIndex = 12;
             this.dataGridInfo.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridInfo_CellValueChanged);

@@ -197,15 +197,15 @@ EXPORT int CopyClip(void *rf, const char *dataNames)
 {
 	auto sym = [](const char *n) { return dlsym(RTLD_DEFAULT, n); };
 	auto rootDomain = (void *(*)())sym("mono_get_root_domain");
-	auto attach = (void *(*)(void *))sym("mono_thread_attach");
 	auto loaded = (void *(*)(const char *))sym("mono_image_loaded");
 	auto classFrom = (void *(*)(void *, const char *, const char *))sym("mono_class_from_name");
 	auto method = (void *(*)(void *, const char *, int))sym("mono_class_get_method_from_name");
 	auto newString = (void *(*)(void *, const char *))sym("mono_string_new");
 	auto invoke = (void *(*)(void *, void *, void **, void **))sym("mono_runtime_invoke");
-	if (!rf || !rootDomain || !attach || !loaded || !classFrom || !method || !newString || !invoke) return 0;
+	if (!rf || !rootDomain || !loaded || !classFrom || !method || !newString || !invoke) return 0;
+	// The caller is managed code, so this thread is attached already; mono_thread_attach here would leave
+	// it in the runtime's unsafe state when the P/Invoke returns.
 	void *dom = rootDomain();
-	attach(dom);
 	void *img = loaded("System.Windows.Forms");
 	void *cls = img ? classFrom(img, "System.Windows.Forms", "Clipboard") : nullptr;
 	void *set = cls ? method(cls, "SetText", 1) : nullptr;

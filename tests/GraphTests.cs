@@ -60,7 +60,9 @@ namespace Parrot1.Tests
 		{
 			main = new Form1(new[] { file });
 			Application.DoEvents();
-			return (parrotGraph)main.ActiveMdiChild;
+			parrotGraph pg = (parrotGraph)main.ActiveMdiChild;
+			pg.panel1.Refresh();
+			return pg;
 		}
 
 		void FileMenu(string item)

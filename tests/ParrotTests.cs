@@ -179,7 +179,7 @@ namespace Parrot1.Tests
 				lowest[n - 1] = lines.Take(lines.Length - 1).Min(l => int.Parse(l.Split('\t')[6]));
 				Assert.Contains("Flight: " + file, Form1.dlgWind.listBoxWindows.Items.Cast<string>());
 				Assert.Single(Application.OpenForms.OfType<parrotGraph>(), g => g.MdiParent == main && g.Visible);
-				Application.OpenForms.OfType<parrotGraph>().Single().Close();
+				Application.OpenForms.OfType<parrotGraph>().Single(g => g.MdiParent == main).Close();
 				// the download dialog has ended: the other windows work again; the graph hid the
 				// altimeter, which the window list brings back
 				Assert.True(main.Enabled && dlg.Enabled);

@@ -51,6 +51,17 @@ namespace Parrot1
 			}
 		}
 
+		/// <summary>
+		/// Mono enables the forms a modal ShowDialog disabled only on FormClosed, which Dispose
+		/// does not raise.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && Modal)
+				OnFormClosed(new FormClosedEventArgs(CloseReason.None));
+			base.Dispose(disposing);
+		}
+
 		private void InitializeComponent()
 		{
 			Label labelDnload = new Label();

@@ -190,7 +190,7 @@ namespace Parrot1
             componentType = altType;
             // The port's last path part names the bank-0 status file.
             comPortActive = comPortName.Substring(comPortName.LastIndexOf('/') + 1);
-            downloadCommand = "d";
+            downloadCommand = "D";
             binaryDownload = true;
             binaryStatus = true;
             testFlightStart = textBoxSteps.Text;

@@ -23,8 +23,8 @@ namespace Parrot1
         protected override void WndProc(ref Message m)
         {
             const int MY_COPYDATA = 0x401;
-            // Mono's own mouse-enter message is also 0x401, with no line in LParam.
-            if (m.Msg == MY_COPYDATA && m.LParam != IntPtr.Zero)
+            // Mono's own mouse-enter message is also 0x401, with a stale LParam; the driver marks its lines with WParam "LINE".
+            if (m.Msg == MY_COPYDATA && m.WParam == (IntPtr)0x4C494E45)
             {
                 try
                 {

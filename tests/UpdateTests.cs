@@ -45,6 +45,7 @@ namespace Parrot1.Tests
 				};
 				answer.Start();
 				main = new Form1(new string[0]);
+				Application.DoEvents();	// takes the quit that the update's Application.Exit posted, which would end the next modal loop
 				answer.Stop();
 				Assert.NotNull(offered);
 				Assert.Equal("http://www.updates.example/RenriTra/wFIP2-Setup.exe", offered.textBoxSource.Text);

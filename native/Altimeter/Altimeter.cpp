@@ -47,7 +47,7 @@ struct Alt {
 	FILE* dlFile = nullptr;
 	int dlBank = 0, dlLines = 0, statusRow = 0;
 	int status[6][29];
-	std::deque<std::string> inject;
+	std::deque<std::string> inject, held;
 };
 
 static std::vector<std::string> Fields(const std::string& s)
@@ -103,6 +103,7 @@ static bool Send(Alt* a, const std::string& b)
 }
 
 static bool monoReady;
+static P openDomain;	// the AppDomain of the dialogs (a test host runs them outside the root domain)
 
 // The reader is known to Mono only while it delivers: Mono neither waits for it at exit nor
 // needs to suspend it while it waits for the port.
@@ -123,7 +124,7 @@ static bool MonoReady()
 	L(array_addr, "mono_array_addr_with_size"); L(set_ref, "mono_gc_wbarrier_set_arrayref"); L(corlib, "mono_get_corlib");
 	L(object_class, "mono_get_object_class"); L(intptr_class, "mono_get_intptr_class");
 #undef L
-	if (!M.root_domain || !M.set_ref || !(M.domain = M.root_domain())) return false;
+	if (!M.root_domain || !M.set_ref || !(M.domain = openDomain ? openDomain : M.root_domain())) return false;
 	Attached t;
 	P swf = M.image_loaded("System.Windows.Forms"), corlib = M.corlib();
 	if (!swf) return false;
@@ -156,7 +157,7 @@ static intptr_t Deliver(Alt* a, const std::string& line)
 	void* h[1] = { &a->hwnd };
 	P control = M.invoke(M.fromHandle, nullptr, h, &exc);
 	if (!control || exc) return 0;
-	intptr_t v[3] = { a->hwnd, 0, (intptr_t)line.c_str() };
+	intptr_t v[3] = { a->hwnd, 0x4C494E45, (intptr_t)line.c_str() };	// WParam "LINE" tells it from Mono's 0x401
 	int msg = 0x401;
 	P args = M.array_new(M.domain, M.object_class(), 4);
 	P msgBox = M.box(M.domain, M.msgClass, &msg);
@@ -198,6 +199,7 @@ static void EndCapture(Alt* a)
 	if (a->dlFile) fclose(a->dlFile);
 	a->dlFile = nullptr;
 	a->capturing = a->dumping = false;
+	a->held.clear();
 }
 
 // One line from the device: track its state, capture a download, then deliver it.
@@ -205,6 +207,7 @@ static void Handle(Alt* a, const std::string& line)
 {
 	std::vector<std::string> f = Fields(line);
 	std::string extra;
+	std::deque<std::string> out;
 	bool deliver = true;
 	double t;
 	{
@@ -212,23 +215,27 @@ static void Handle(Alt* a, const std::string& line)
 		if (line.compare(0, 6, "#Axis ") == 0) a->axis = atoi(line.c_str() + 6);
 		if (line.compare(0, 3, "#R ") == 0 && f.size() > 1 && Number(f[1], t)) a->firmware = (float)t;
 		if (a->capturing) {
-			deliver = a->dumping && a->deliverDump;
+			deliver = false;
+			// A Raven's lines before "#Begin" are held back too: a wait line still on its way
+			// would read as a cancelled download.
 			if (!a->dumping) {
 				a->dumping = line == "#Begin";
-				deliver = !a->dumping;
+				deliver = !a->dumping && a->deliverDump;
 			}
 			else if (line == "#End") {
+				out.swap(a->held);
 				EndCapture(a);
-				deliver = false;
 				extra = "DNLOAD:DONE";
 			}
 			else {
+				// A Sparrow's dialog gets the lines once the whole flight is in the file.
 				if (a->dlFile) fprintf(a->dlFile, "%s\n", line.c_str()), fflush(a->dlFile);
+				if (a->deliverDump) a->held.push_back(line);
 				if (a->dlBank == 0 && a->statusRow < 6 && f.size() > 1 && f[0] == "O") {
 					for (size_t i = 1; i < f.size() && i <= 29; i++) a->status[a->statusRow][i - 1] = atoi(f[i].c_str());
 					a->statusRow++;
 				}
-				if (++a->dlLines % 20 == 0 && !deliver && !f.empty()) extra = "DNLOAD:" + f[0];
+				if (++a->dlLines % 20 == 0 && !a->deliverDump && !f.empty()) extra = "DNLOAD:" + f[0];
 			}
 		}
 		else if (f.size() >= 8 && f[0].find('.') != std::string::npos && Number(f[0], t)) {
@@ -243,9 +250,10 @@ static void Handle(Alt* a, const std::string& line)
 		else
 			a->inWait = a->awaiting = false;
 	}
-	if (deliver) {
+	if (deliver) out.push_back(line);
+	for (std::string& l : out) {
 		std::string s;
-		for (unsigned char c : line) {
+		for (unsigned char c : l) {
 			if (c >= 0x80) s += (char)(0xC0 | c >> 6), c = 0x80 | (c & 0x3F);
 			s += (char)c;
 		}
@@ -305,6 +313,8 @@ extern "C" {
 int* OpenAltimeter(const char* altType, const char* comPort, void* hWndLive, void* hWndStatus, void* hWndParent)
 {
 	Alt* a = new Alt;
+	P (*domainGet)() = (P (*)())dlsym(RTLD_DEFAULT, "mono_domain_get");
+	if (!openDomain && domainGet) openDomain = domainGet();
 	a->type = altType ? altType : "";
 	a->hwnd = (intptr_t)hWndParent;
 	std::string port = Path(comPort);
@@ -411,7 +421,7 @@ int CanDoDirectDownload(int* alt)
 
 // Sends bank + command; the device answers with "#Begin", the data lines and "#End". The lines in
 // between go to fileName (appended for a Raven, whose dialog wrote a header first). A Raven's
-// dialog gets DNLOAD:<time> progress instead of the lines; everyone gets DNLOAD:DONE at the end.
+// dialog gets DNLOAD:<time> progress instead of the lines, a Sparrow's the lines after "#End"; then DNLOAD:DONE.
 int DownloadFlight(int* alt, int flightNum, const char* fileName, int maxLines, const char* command)
 {
 	Alt* a = (Alt*)alt;

@@ -219,9 +219,11 @@ static void Handle(Alt* a, const std::string& line)
 		if (line.compare(0, 3, "#R ") == 0 && f.size() > 1 && Number(f[1], t)) a->firmware = (float)t;
 		if (a->capturing) {
 			deliver = false;
+			// A Raven's lines before "#Begin" are held back too: a wait line still on its way
+			// would read as a cancelled download.
 			if (!a->dumping) {
 				a->dumping = line == "#Begin";
-				deliver = !a->dumping;
+				deliver = !a->dumping && a->deliverDump;
 			}
 			else if (line == "#End") {
 				out.swap(a->held);

@@ -42,6 +42,30 @@ namespace Parrot1
             ignoreSelection = false;
         }
 
+        /// <summary>
+        /// Lists an altimeter dialog. The first one shown places this list near the top right of
+        /// the main form, and the parameter window just below it.
+        /// </summary>
+        public void AddAltimeter(Form f, string text)
+        {
+            if (!Visible)
+            {
+                Point position = new Point();
+                position.X = Form1.topForm.Location.X + Form1.topForm.Width - Width - (Form1.topForm.Width / 50);
+                position.Y = Form1.topForm.Location.Y + (Form1.topForm.Height / 20);
+                position = f.PointToScreen(position);
+                Location = position;
+                Visible = true;
+
+                position.X = Form1.topForm.Location.X + Form1.topForm.Width - Form1.dlgParm.Width - (Form1.topForm.Width / 50);
+                position.Y += Height + (Form1.topForm.Height / 20);
+                Form1.dlgParm.Location = position;
+            }
+            listBoxWindows.Items.Add(text);
+            formList.Add(f);
+            SelectLast();
+        }
+
         void MenuRightClick(object obj, EventArgs ea)
         {
             MenuItem mi = (MenuItem)obj;

@@ -319,24 +319,7 @@ namespace Parrot1
 		private void InitializeThis(string altType, string comPortName)
 		{
 			if (Form1.dlgWind != null)
-			{
-				if (!Form1.dlgWind.Visible)
-				{
-					Point position = new Point();
-					position.X = Form1.topForm.Location.X + Form1.topForm.Width - Form1.dlgWind.Width - (Form1.topForm.Width/50);
-					position.Y = Form1.topForm.Location.Y + (Form1.topForm.Height/20);
-					position = this.PointToScreen(position);
-					Form1.dlgWind.Location = position;
-					Form1.dlgWind.Visible = true;
-
-					position.X = Form1.topForm.Location.X + Form1.topForm.Width - Form1.dlgParm.Width - (Form1.topForm.Width/50);
-					position.Y += Form1.dlgWind.Height + (Form1.topForm.Height/20);
-					Form1.dlgParm.Location = position;
-				}
-				Form1.dlgWind.listBoxWindows.Items.Add("Altimeter: " + altType + " on " + comPortName);
-				Form1.dlgWind.formList.Add(this);
-				Form1.dlgWind.SelectLast();
-			}
+				Form1.dlgWind.AddAltimeter(this, "Altimeter: " + altType + " on " + comPortName);
 
 			// The cfgRead handler fills columns 1-6 of rows 0-13; rows 6 and 10 stay empty.
 			string[] rowNames = { "Zero", "Scale", "Value 3", "Value 4", "Value 5", "Value 5 / Scale", "",

@@ -43,20 +43,7 @@ namespace Parrot1
 		public void InitializeThis(string altType, string comPortName)
 		{
 			if (Form1.dlgWind != null)
-			{
-				if (!Form1.dlgWind.Visible)
-				{
-					Point position = new Point();
-					position.X = Form1.topForm.Location.X + Form1.topForm.Width - Form1.dlgWind.Width - (Form1.topForm.Width/50);
-					position.Y = Form1.topForm.Location.Y + (Form1.topForm.Height/20);
-					position = this.PointToScreen(position);
-					Form1.dlgWind.Location = position;
-					Form1.dlgWind.Visible = true;
-				}
-				Form1.dlgWind.listBoxWindows.Items.Add("Altimeter: " + altType + " on " + comPortName);
-				Form1.dlgWind.formList.Add(this);
-				Form1.dlgWind.SelectLast();
-			}
+				Form1.dlgWind.AddAltimeter(this, "Altimeter: " + altType + " on " + comPortName);
 			if (comPortName.Length > 0)
 			{
 				SetINI("Altimeter", "LastCOMPort", comPortName);

@@ -174,7 +174,7 @@ namespace Parrot1
             textBoxFile1.Text = name3;
             // The check uses the folder text as it stands now. Changing the folder later does not
             // rerun it until one of this row's fields changes.
-            if (File.Exists(textBoxDownloadDir.Text + "\\" + name3) == true)
+            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
             {
                 // An existing file turns the box on and ticks it, so overwriting is the default.
                 // The user must untick it to keep the old file.
@@ -227,7 +227,7 @@ namespace Parrot1
 
             name3 += ".FIPa";
             textBoxFile2.Text = name3;
-            if (File.Exists(textBoxDownloadDir.Text + "\\" + name3) == true)
+            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
             {
                 checkBoxOverwrite2.Checked = true;
                 checkBoxOverwrite2.Enabled = true;
@@ -275,7 +275,7 @@ namespace Parrot1
 
             name3 += ".FIPa";
             textBoxFile3.Text = name3;
-            if (File.Exists(textBoxDownloadDir.Text + "\\" + name3) == true)
+            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
             {
                 checkBoxOverwrite3.Checked = true;
                 checkBoxOverwrite3.Enabled = true;
@@ -323,7 +323,7 @@ namespace Parrot1
 
             name3 += ".FIPa";
             textBoxFile4.Text = name3;
-            if (File.Exists(textBoxDownloadDir.Text + "\\" + name3) == true)
+            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
             {
                 checkBoxOverwrite4.Checked = true;
                 checkBoxOverwrite4.Enabled = true;
@@ -371,7 +371,7 @@ namespace Parrot1
 
             name3 += ".FIPa";
             textBoxFile5.Text = name3;
-            if (File.Exists(textBoxDownloadDir.Text + "\\" + name3) == true)
+            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
             {
                 checkBoxOverwrite5.Checked = true;
                 checkBoxOverwrite5.Enabled = true;
@@ -408,35 +408,35 @@ namespace Parrot1
                 {
                     // The path is built by plain concatenation with '\\'. A folder text already
                     // ending in '\\' therefore gives a doubled separator.
-                    fileNames[0] = textBoxDownloadDir.Text + "\\" + textBoxFile1.Text;
+                    fileNames[0] = textBoxDownloadDir.Text + "/" + textBoxFile1.Text;
                 }
             }
             if (textBoxFile2.Text.Length > 0)
             {
                 if (checkBoxOverwrite2.Enabled == false || checkBoxOverwrite2.Checked == true )
                 {
-                    fileNames[1] = textBoxDownloadDir.Text + "\\" + textBoxFile2.Text;
+                    fileNames[1] = textBoxDownloadDir.Text + "/" + textBoxFile2.Text;
                 }
             }
             if (textBoxFile3.Text.Length > 0)
             {
                 if (checkBoxOverwrite3.Enabled == false || checkBoxOverwrite3.Checked == true)
                 {
-                    fileNames[2] = textBoxDownloadDir.Text + "\\" + textBoxFile3.Text;
+                    fileNames[2] = textBoxDownloadDir.Text + "/" + textBoxFile3.Text;
                 }
             }
             if (textBoxFile4.Text.Length > 0)
             {
                 if (checkBoxOverwrite4.Enabled == false || checkBoxOverwrite4.Checked == true)
                 {
-                    fileNames[3] = textBoxDownloadDir.Text + "\\" + textBoxFile4.Text;
+                    fileNames[3] = textBoxDownloadDir.Text + "/" + textBoxFile4.Text;
                 }
             }
             if (textBoxFile5.Text.Length > 0)
             {
                 if (checkBoxOverwrite5.Enabled == false || checkBoxOverwrite5.Checked == true)
                 {
-                    fileNames[4] = textBoxDownloadDir.Text + "\\" + textBoxFile5.Text;
+                    fileNames[4] = textBoxDownloadDir.Text + "/" + textBoxFile5.Text;
                 }
             }
         }

@@ -53,12 +53,16 @@ namespace Parrot1
 
 		/// <summary>
 		/// Mono enables the forms a modal ShowDialog disabled only on FormClosed, which Dispose
-		/// does not raise.
+		/// does not raise. Its modal loop ends when it sees the form hidden, but only while the
+		/// form still has its window, so a modal one is left to ShowDialog, which destroys it.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && Modal)
+			{
 				OnFormClosed(new FormClosedEventArgs(CloseReason.None));
+				return;
+			}
 			base.Dispose(disposing);
 		}
 

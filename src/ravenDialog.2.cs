@@ -197,7 +197,7 @@ namespace Parrot1
                 // In manufacturing mode the file name is built next to the manufacturing ini file.
                 // An example is "<unit>-Ser00042-Bnk2-Flt007.FIPa", with the serial padded to 5
                 // digits and the counter to 3.
-                dlgSave.FileName = fn = Form1.manufacturingIniFile.Substring(0,Form1.manufacturingIniFile.LastIndexOf('\\') +1) +
+                dlgSave.FileName = fn = Form1.manufacturingIniFile.Substring(0,Form1.manufacturingIniFile.LastIndexOf('/') +1) +
                     Form1.manufacturingModeUnit + "-Ser" +
                     Form1.manufacturingSerialNumber.ToString("00000") +
                     "-Bnk" + flightNumber.ToString() + "-Flt" + flightCtr.ToString("000") + ".FIPa";

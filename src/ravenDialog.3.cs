@@ -191,7 +191,7 @@ namespace Parrot1
             // The port's last path part names the bank-0 status file.
             comPortActive = comPortName.Substring(comPortName.LastIndexOf('/') + 1);
             downloadCommand = "D";
-            binaryDownload = true;
+            binaryDownload = false;
             binaryStatus = true;
             testFlightStart = textBoxSteps.Text;
             tiBackColor = textBoxLiveBattery.BackColor;

@@ -440,6 +440,7 @@ namespace Parrot1
 											// shown as its flight counter, is above zero.
 											if(this.GetFlightParameter(this.altimeter,i,2) > 0){
 												this.textBoxLive.AppendText(" <valid>\r\n");
+												this.flightCounter[i-1] = this.GetFlightParameter(this.altimeter,i,2);
 												switch(i){
 													case 1: this.labelFltCtr1.Text = "Flight Counter: " + this.GetFlightParameter(this.altimeter,i,2).ToString();
                                                         	this.labelFltCtr1.Enabled = this.lblFlight1.Enabled =  true; break;

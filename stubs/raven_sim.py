@@ -6,11 +6,12 @@ pressure atm x25000, temperature x100, 0, filtered axial, filtered lateral, alti
 times a second. One character per command: digits select a bank, w waits, d answers the bank's
 status "O" + 29 values (firmware < 2.0: after 704 "b <v>" lines; bank 0: the configuration
 listing), D sends "#Begin", the bank's flight as live lines (time from launch; bank 0: the "O"
-status lines of banks 0-5) and "#End", E erases the bank, P + 68 hex digits (17 words) programs
-the configuration. F arms the flight test: altitude lines (ft AGL) ten times a second; I starts
-and O stops its motor, b leaves it; on landing the flight is recorded in a free (or the oldest)
-bank. C starts calibrating (raw axial/lateral counts), U takes the arrow-up reading (the unit is
-then held arrow down), N takes that one and stores the calibration, w drops it.
+status lines of banks 0-5), "#End" and the battery report "b <mV>" that ends the download, E
+erases the bank, P + 68 hex digits (17 words) programs the configuration. F arms the flight test:
+altitude lines (ft AGL) ten times a second; I starts and O stops its motor, b leaves it; on
+landing the flight is recorded in a free (or the oldest) bank. C starts calibrating (raw
+axial/lateral counts), U takes the arrow-up reading (the unit is then held arrow down), N takes
+that one and stores the calibration (the "Cal" row of the listing), w drops it.
 Usage: python3 raven_sim.py [--apogee FT [FT ...]] [--firmware 2.3]"""
 import argparse, random
 from parrot_sim import DT, G, MAIN_FT, MAIN_RATE, PAD_FT, Parrot, atm, serve, temp_f
@@ -25,7 +26,7 @@ class Raven(Parrot):
     def __init__(self, apogees, firmware):
         super().__init__(apogees)
         self.firmware, self.counters = firmware, {b: 10 + b for b in self.flights}
-        self.test, self.cal, self.calib = None, 0, [2048, 500, 2048, 500]
+        self.test, self.cal, self.calib = None, 0, [2000, 480, 2000, 480]
 
     def connect(self, now):
         super().connect(now)
@@ -36,7 +37,7 @@ class Raven(Parrot):
     def command(self, c, now):
         if c == "D":
             data = [self.status(b) for b in range(6)] if self.bank == 0 else self.data(self.flights.get(self.bank, []))
-            self.dump = iter(["#Begin"] + data + ["#End"])
+            self.dump = iter(["#Begin"] + data + ["#End", "b\t9000"])
         elif c == "F":
             self.test, self.motor, self.h, self.v, self.ev, self.rec, self.tf, self.next = "armed", False, 0.0, 0.0, 0, [], 0.0, now
         elif self.test and c in "IOb":
@@ -51,7 +52,7 @@ class Raven(Parrot):
                 self.up = self.raw()
             if c == "N":
                 down = self.raw()
-                self.calib = [(self.up[0] + down[0]) // 2, (self.up[0] - down[0]) // 2, (self.up[1] + down[1]) // 2, 500]
+                self.calib = [(self.up[0] + down[0]) // 2, (self.up[0] - down[0]) // 2, (self.up[1] + down[1]) // 2, self.calib[3]]
             self.cal = {"C": 1, "U": -1, "N": 0}[c]
         else:
             self.cal = 0 if c == "w" else self.cal
@@ -63,7 +64,7 @@ class Raven(Parrot):
         super().program(now)
 
     def raw(self):
-        return [self.calib[0] + self.cal * self.calib[1] + random.randint(-2, 2), self.calib[2] + random.randint(-2, 2)]
+        return [2048 + self.cal * 500 + random.randint(-2, 2), 2048 + random.randint(-2, 2)]
 
     def line(self, t, h, g, ev, bank):
         ax, lat = round(g * 100) + random.randint(-2, 2), random.randint(-2, 2)

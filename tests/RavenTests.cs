@@ -79,7 +79,7 @@ namespace Parrot1.Tests
 			while (!done() && DateTime.Now < end)
 			{
 				Application.DoEvents();
-				Thread.Sleep(10);
+				Thread.Sleep(1);
 			}
 			Assert.True(done(), "timed out " + (Application.OpenForms.OfType<ravenDialog>().Select(r => Get<TextBox>(r, "textBoxLive").Text + "/" + Get<TextBox>(r, "textBoxWait").Text).LastOrDefault()));
 		}
@@ -262,5 +262,205 @@ namespace Parrot1.Tests
 			Process ls = Process.Start(new ProcessStartInfo("sh", "-c 'ls -l /proc/" + Process.GetCurrentProcess().Id + "/fd | grep -c \" " + port + "$\"'") { UseShellExecute = false, RedirectStandardOutput = true });
 			Assert.Equal("0", ls.StandardOutput.ReadToEnd().Trim());
 		}
-	}
+	
+		// A step for the dialog of type T, taken once ready() holds for it.
+		static Func<Form, bool> On<T>(Func<T, bool> ready, Action<T> act) where T : Form
+		{
+			return f => {
+				T d = f as T;
+				if (d == null || !ready(d)) return false;
+				act(d);
+				return true;
+			};
+		}
+
+		string Cfg(string name, string lines)
+		{
+			string file = Path.Combine(dir, name);
+			File.WriteAllText(file, "#Type=Raven\n#R 2.3\n#D Mar 12 2012 10:15:00\nApogee=30445\nMain=29421\n3rd=30431\n4th=59119\n"
+				+ "Tval=6\nHgt1=25\nHgt2=188\nHgt3=188\nAcc1=48\nAcc2=0\nVel1=0\nVel2=0\nDelay=2\n" + lines);
+			return file;
+		}
+
+		[Fact]
+		public void DownloadAllNamesTheFilesInTheKeptFolderKeepsAnExistingOneAndOpensEachFlight()
+		{
+			typeof(dlgDownloadAll).GetMethod("SetINI", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "Directories", "FlightData", dir });
+			string day = DateTime.Now.ToString("yyyy-MM-dd"), kept = Path.Combine(dir, day + "-011-Alpha.FIPa");
+			File.WriteAllText(kept, "old");
+			Connect("--apogee 1500 900 600");
+			Answer(On<dlgDownloadAll>(d => true, d => {
+				Get<TextBox>(d, "textBoxRocket1").Text = "Alpha";
+				Assert.True(Get<CheckBox>(d, "checkBoxOverwrite1").Checked);
+				Get<CheckBox>(d, "checkBoxOverwrite1").Checked = false;
+				Get<TextBox>(d, "textBoxRocket3").Text = "Beta";
+				Get<TextBox>(d, "textBoxMotor3").Text = "H128";
+				Press("Download!")(d);
+			}));
+			Get<Button>("btnDownloadALL").PerformClick();
+			foreach (string name in new[] { "-012.FIPa", "-013-Beta-H128.FIPa" })
+				Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + dir + "/" + day + name));
+			Assert.Equal("old", File.ReadAllText(kept));
+			Assert.Equal("#FlightNum=3", File.ReadAllLines(Path.Combine(dir, day + "-013-Beta-H128.FIPa"))[3]);
+		}
+
+		[Fact]
+		public void CalibrateShowsLiveReadingsThroughItsStepsAndTheRavenStoresTheResult()
+		{
+			Connect();
+			Func<dlgCalibrate, int> axial = c => (int)float.Parse(c.textBoxLiveAxialGs.Text);
+			Answer(On<dlgCalibrate>(c => c.textBoxLiveAxialGs.Text.StartsWith("1.0") || c.textBoxLiveAxialGs.Text.StartsWith("0.9"), c => Press("Next >")(c)),
+				On<dlgCalibrate>(c => axial(c) > 2500, c => Press("Next >")(c)),
+				On<dlgCalibrate>(c => axial(c) < 1600, c => Press("Next >")(c)),
+				On<dlgCalibrate>(c => c.calibrationStep == 3, c => Press("Close")(c)));
+			Get<Button>("btnCalibrate").PerformClick();
+			Assert.Empty(answers);
+			// the Raven's bank 0 now holds the measured zero (2048) and 1 g (500 counts)
+			Answer(Press("Yes"));
+			Click("tabPageProg", "btnReset");
+			Logged("Entering wait mode");
+			string cal = Get<TextBox>("textBoxBank0").Text.Split('\n').Last(l => l.StartsWith("Cal\t"));
+			int[] v = cal.Split('\t').Skip(1).Select(int.Parse).ToArray();
+			Assert.InRange(v[0], 2045, 2051);
+			Assert.InRange(v[1], 497, 503);
+		}
+
+		[Fact]
+		public void NamedCustomSettingIsOfferedInTheModeListsButAnEmptyNameIsNot()
+		{
+			Connect();
+			string name = "Stage " + Guid.NewGuid().ToString("N").Substring(0, 6), names = Form1.GetMyIni("RavenCustomNames", "List");
+			Get<CheckBox>("ck4LOD").Checked = true;
+			ComboBox apogee = Get<ComboBox>("cbApogeeMode");
+			int count = apogee.Items.Count;
+			Answer(On<dlgNameBits>(d => true, d => { d.textCustomName.Text = ""; Press("OK")(d); }));
+			Click("tabPageProg", "btnNameBits");
+			Assert.Equal(count, apogee.Items.Count);
+			Answer(On<dlgNameBits>(d => true, d => { d.textCustomName.Text = name; Press("OK")(d); }));
+			Click("tabPageProg", "btnNameBits");
+			Assert.Contains(name, apogee.Items.Cast<string>());
+			// the 4th output disabled (0xE6EF) with "Liftoff detected" checked, kept under that name
+			Assert.Equal((0xE6EF & ~0x8000).ToString(), Form1.GetMyIni("RavenCustomConfig", name));
+			typeof(dlgDownloadAll).GetMethod("SetINI", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "RavenCustomNames", "List", names });
+		}
+
+		[Fact]
+		public void ConfigurationSavedToAFileLoadsBack()
+		{
+			Connect();
+			string file = Path.Combine(dir, "saved.RavenCfg");
+			Answer(FileName(file));
+			Click("tabPageProg", "btnConfigSave");
+			Assert.Contains("Hgt1=25", File.ReadAllLines(file));
+			Get<TextBox>("Agl1").Text = "1504";
+			Answer(FileName(file));
+			Click("tabPageProg", "btnConfigLoad");
+			Assert.Equal("800", Get<TextBox>("Agl1").Text);
+			Assert.Equal(Get<TextBox>("textBoxOldProgramString").Text, Get<TextBox>("textBoxProgString").Text);
+		}
+
+		[Fact]
+		public void FileOpenOfAConfigurationEditsItWithoutADeviceButNotAFileOfAnotherType()
+		{
+			ToolStripItem open = ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems.Cast<ToolStripItem>().First(i => i.Text.StartsWith("Open"));
+			string other = Cfg("other.RavenCfg", "");
+			File.WriteAllText(other, File.ReadAllText(other).Replace("Type=Raven", "Type=Parrot"));
+			Answer(FileName(other));
+			open.PerformClick();
+			Assert.Empty(Application.OpenForms.OfType<ravenDialog>());
+			string file = Cfg("field.RavenCfg", "");
+			Answer(FileName(file));
+			open.PerformClick();
+			rd = Application.OpenForms.OfType<ravenDialog>().Single();
+			Assert.Contains("Raven configuration file " + file, rd.Text);
+			Assert.Equal("800", Get<TextBox>("Agl1").Text);
+			Assert.False(Get<Button>("btnProgram").Enabled);
+			Get<TextBox>("Agl1").Text = "992";
+			string saved = Path.Combine(dir, "field2.RavenCfg");
+			Answer(FileName(saved));
+			Click("tabPageProg", "btnConfigSave");
+			Assert.Contains("Hgt1=31", File.ReadAllLines(saved));
+		}
+
+		// Flight Ready, motor on and off, then the states up to the download of the recorded flight.
+		void TestFlight(Action burning)
+		{
+			TextBox steps = Get<TextBox>("textBoxSteps"), alt = Get<TextBox>("textBoxAltitude");
+			Answer(Press("Yes"));
+			Click("tabPageTest", "btnFlightReady");
+			Until(() => alt.Text == "0");
+			Get<Button>("btnMotorControl").PerformClick();
+			Until(() => steps.Text.Contains("burning"));
+			burning();
+			Until(() => steps.Text.Contains("descending"));
+			Until(() => steps.Text.Contains("landed"));
+			Until(() => Get<Button>("btnFlightReady").Enabled && alt.Text == "0");
+		}
+
+		[Fact]
+		public void FlightTestGoesThroughItsStatesAndDownloadsTheRecordedFlight()
+		{
+			Connect();
+			string file = Path.Combine(dir, "test.FIPa");
+			TestFlight(() => {
+				Until(() => int.Parse(Get<TextBox>("textBoxAltitude").Text) > 50);
+				Get<Button>("btnMotorControl").PerformClick();
+				Assert.Contains("coasting", Get<TextBox>("textBoxSteps").Text);
+			});
+			Answer(FileName(file));
+			Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + file));
+			Assert.Equal("Flight Counter: 13", Counter(3));
+			Assert.Equal("#FlightNum=3", File.ReadAllLines(file)[3]);
+		}
+
+		[Fact]
+		public void WarningsForAConfigurationThatCannotBeShownAndForOldFirmware()
+		{
+			rd = new ravenDialog(Cfg("burnout.RavenCfg", "BurnoutA=99\n"));
+			rd.Show(main);
+			Assert.False(Get<TabControl>("tabCfg").Enabled);
+			dlgConfigWarning warning = Application.OpenForms.OfType<dlgConfigWarning>().Single();
+			warning.Close();
+			rd.Close();
+			Connect("--firmware 1.4");
+			dlgFirmwareWarning dfw = Get<dlgFirmwareWarning>("dfw");
+			Assert.True(dfw.Visible);
+			Assert.Contains("firmware version (1.4)", dfw.textBoxWarning.Text);
+			Assert.Contains("Current temperature: 68.4", dfw.textBoxCurrentData.Text);
+			dfw.btnAcknowledge.PerformClick();
+			Assert.False(dfw.Visible);
+		}
+
+		[Fact]
+		public void ManufacturingModeChecksTheReadingsAndCutsTheMotorAtTheBurnoutHeight()
+		{
+			Form1.manufacturingModeUnit = "Raven";
+			Form1.manufacturingModeBurnoutAt = 100;
+			Form1.manufacturingPowerSupplyAt = 9;
+			Form1.manufacturingSerialNumber = 42;
+			Form1.manufacturingIniFile = Path.Combine(dir, "manu.ini");
+			try
+			{
+				Connect();
+				// the factory configuration is programmed as soon as the Raven waits
+				Until(() => Get<TextBox>("textBoxOldProgramString").Text == "76ED72EDE6EFE6EF0006001600BC00BC003000000000000000000000000000000000");
+				Waiting();
+				Assert.NotEqual(System.Drawing.Color.Yellow, Get<TextBox>("textBoxLiveBattery").BackColor);
+				Assert.Equal(System.Drawing.Color.Yellow, Get<TextBox>("textBoxLiveBaroAlt").BackColor);
+				Assert.Equal(System.Drawing.Color.LightGreen, Get<TextBox>("textBoxLiveAxialFiltered").BackColor);
+				TestFlight(() => Until(() => Get<TextBox>("textBoxSteps").Text.Contains("coasting")));
+				// downloaded without asking, under the manufacturing name, beside the manufacturing file
+				string file = dir + "/Raven-Ser00042-Bnk3-Flt013.FIPa";
+				Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + file));
+				Assert.InRange(File.ReadAllLines(file).Skip(5).Max(l => int.Parse(l.Split('\t')[16])) - 1000, 100, 400);
+			}
+			finally
+			{
+				Form1.manufacturingModeUnit = null;
+				Form1.manufacturingModeBurnoutAt = 0;
+				Form1.manufacturingPowerSupplyAt = 5;
+				Form1.testFlightComplete = false;
+			}
+		}
+}
 }

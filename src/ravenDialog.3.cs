@@ -168,25 +168,8 @@ namespace Parrot1
         /// </summary>
         private void InitializeThis(string altType, string comPortName)
         {
-            string newListText = "Altimeter: " + altType + " on " + comPortName;
             if (Form1.dlgWind != null)
-            {
-                if (!Form1.dlgWind.Visible)
-                {
-                    Point position = new Point();
-                    position.X = Form1.topForm.Location.X + Form1.topForm.Width - Form1.dlgWind.Width - (Form1.topForm.Width / 50);
-                    position.Y = Form1.topForm.Location.Y + (Form1.topForm.Height / 20);
-                    position = this.PointToScreen(position);
-                    Form1.dlgWind.Location = position;
-                    Form1.dlgWind.Visible = true;
-                    position.X = Form1.topForm.Location.X + Form1.topForm.Width - Form1.dlgParm.Width - (Form1.topForm.Width / 50);
-                    position.Y += Form1.dlgWind.Height + (Form1.topForm.Height / 20);
-                    Form1.dlgParm.Location = position;
-                }
-                Form1.dlgWind.listBoxWindows.Items.Add(newListText);
-                Form1.dlgWind.formList.Add(this);
-                Form1.dlgWind.SelectLast();
-            }
+                Form1.dlgWind.AddAltimeter(this, "Altimeter: " + altType + " on " + comPortName);
             componentType = altType;
             // The port's last path part names the bank-0 status file.
             comPortActive = comPortName.Substring(comPortName.LastIndexOf('/') + 1);

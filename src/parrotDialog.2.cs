@@ -529,20 +529,24 @@ namespace Parrot1
                                 }
 
                             // In cfgWrite, the first accepted line triggers "P" followed by the
-                            // configuration string. The UI stays disabled until wait mode is
-                            // entered again.
+                            // configuration string; the write position then stands past its end,
+                            // so lines that arrive before the reply send nothing more. The UI
+                            // stays disabled until wait mode is entered again.
                             case readMode.cfgWrite:
                                 {
                                     tabCfg.SelectTab(tabPageStatus);
 
                                     Cursor = Cursors.WaitCursor;
                                     tabCfg.Enabled = false;
+                                    if (writeCharPosition > 0)
+                                        break;
 
                                     textBoxLive.AppendText("Programming configuration string " + programString + "...");
                                     string programCommand = "P" + programString;
 
 
                                     WriteCommand(altimeter, programCommand);
+                                    writeCharPosition = programString.Length;
                                     break;
                                 }
 

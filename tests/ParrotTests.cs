@@ -145,6 +145,9 @@ namespace Parrot1.Tests
 			Click("btnProgram", "Yes");
 			Assert.True(Pump(() => Count("Entering wait mode...") == 2));
 			Assert.Equal(1, Count("Programming configuration string \u00F6hrJvZ@T@rNT...<complete>"));
+			Assert.Equal(1, Count("Programming configuration string"));
+			// the view goes back to the configuration tab
+			Assert.Same(C<TabPage>("tabPageCfg"), C<TabControl>("tabCfg").SelectedTab);
 			// the settings shown now are those read back from the altimeter
 			Assert.Equal("1.60", C<TextBox>("textBoxUserTime").Text);
 			Assert.False(C<CheckBox>("ckApogee1").Checked);

@@ -406,8 +406,8 @@ namespace Parrot1
                 // to keep the old file, so the entry stays empty.
                 if (checkBoxOverwrite1.Enabled == false || checkBoxOverwrite1.Checked == true)
                 {
-                    // The path is built by plain concatenation with '\\'. A folder text already
-                    // ending in '\\' therefore gives a doubled separator.
+                    // The path is built by plain concatenation with '/'. A folder text already
+                    // ending in '/' therefore gives a doubled separator.
                     fileNames[0] = textBoxDownloadDir.Text + "/" + textBoxFile1.Text;
                 }
             }

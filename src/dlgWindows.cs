@@ -78,7 +78,7 @@ namespace Parrot1
                 // An empty result leaves the entry unchanged.
                 if (fn.Length > 0)
                 {
-                    // Keeps only the file name: "C:\f\a.fl" gives "a.fl". With no backslash, p is
+                    // Keeps only the file name: "/f/a.fl" gives "a.fl". With no separator, p is
                     // 0 and the whole string is kept.
                     int p = fn.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
                     string s = fn.Substring(p);

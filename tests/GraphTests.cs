@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using Parrot1;
 using Xunit;
+using static Parrot1.Tests.SimRig;
 
 namespace Parrot1.Tests
 {
@@ -78,11 +79,6 @@ namespace Parrot1.Tests
 		static object Call(object o, string method, params object[] args)
 		{
 			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-		}
-
-		static IEnumerable<Control> All(Control c)
-		{
-			return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 		}
 
 		static void Click(Form f, string text)

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Parrot1;
 using Xunit;
+using static Parrot1.Tests.SimRig;
 
 namespace Parrot1.Tests
 {
@@ -15,14 +16,6 @@ namespace Parrot1.Tests
 	{
 		[DllImport("libRocketFlight.so")]
 		static extern bool ShiftKeyStartup();
-
-		static IEnumerable<Control> All(Control c)
-		{
-			yield return c;
-			foreach (Control child in c.Controls)
-				foreach (Control d in All(child))
-					yield return d;
-		}
 
 		[Fact]
 		public void ShiftCtrlAtStartCreatesEditsAndReadsTheManufacturingFile()

@@ -12,6 +12,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Parrot1;
 using Xunit;
+using static Parrot1.Tests.SimRig;
 
 namespace Parrot1.Tests
 {
@@ -61,14 +62,6 @@ namespace Parrot1.Tests
 			if (sim != null)
 				sim.Kill();
 			Directory.Delete(dir, true);
-		}
-
-		static IEnumerable<Control> All(Control c)
-		{
-			yield return c;
-			foreach (Control child in c.Controls)
-				foreach (Control d in All(child))
-					yield return d;
 		}
 
 		T C<T>(string name) where T : Control

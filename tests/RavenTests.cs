@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Parrot1;
 using Xunit;
+using static Parrot1.Tests.SimRig;
 
 namespace Parrot1.Tests
 {
@@ -56,14 +57,6 @@ namespace Parrot1.Tests
 			}
 			if (sim != null)
 				sim.Kill();
-		}
-
-		static IEnumerable<Control> All(Control c)
-		{
-			yield return c;
-			foreach (Control child in c.Controls)
-				foreach (Control d in All(child))
-					yield return d;
 		}
 
 		static T Get<T>(object o, string name)

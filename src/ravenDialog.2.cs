@@ -810,6 +810,7 @@ namespace Parrot1
                             sw.WriteLine("4thName=User:" + dlgNB.textCustomName.Text);
                 }
                 sw.Close();
+                sw = null;
             }
         }
         

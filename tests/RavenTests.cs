@@ -350,6 +350,12 @@ namespace Parrot1.Tests
 			Click("tabPageProg", "btnConfigLoad");
 			Assert.Equal("800", Get<TextBox>("Agl1").Text);
 			Assert.Equal(Get<TextBox>("textBoxOldProgramString").Text, Get<TextBox>("textBoxProgString").Text);
+			// a flight downloaded after the save is written to its own file
+			string flight = Path.Combine(dir, "after-save.FIPa");
+			Answer(FileName(flight));
+			Click("tabPageStatus", "btnDownload1");
+			Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + flight));
+			Assert.Equal("#FlightNum=1", File.ReadAllLines(flight)[3]);
 		}
 
 		[Fact]

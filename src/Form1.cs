@@ -375,7 +375,7 @@ namespace Parrot1 {
           location.Y += dlgWind.Height + topForm.Height / 20;
           dlgParm.Location = location;
         }
-        string wind = "Flight: " + saveFileName.Substring(saveFileName.LastIndexOf('\\') + 1);
+        string wind = "Flight: " + saveFileName.Substring(saveFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
         dlgWind.listBoxWindows.Items.Add(wind);
         dlgWind.formList.Add(pg);
         dlgWind.SelectLast();

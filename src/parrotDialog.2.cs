@@ -941,7 +941,7 @@ namespace Parrot1
                                                 Form1.dlgParm.Location = p;
                                                 
                                             }
-                                            string flightName = "Flight: " + saveFileName.Substring(saveFileName.LastIndexOf('\\') + 1);
+                                            string flightName = "Flight: " + saveFileName.Substring(saveFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
 
                                             Form1.dlgWind.listBoxWindows.Items.Add(flightName);
 

@@ -895,7 +895,7 @@ namespace Parrot1
                                         	p.Y += Form1.dlgWind.Height + Form1.topForm.Height / 20;
                                         	Form1.dlgParm.Location = p;
                                     	}
-                                    	string tString = "Flight: " + this.saveFileName.Substring(this.saveFileName.LastIndexOf('\\') + 1);
+                                    	string tString = "Flight: " + this.saveFileName.Substring(this.saveFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
                                     	Form1.dlgWind.listBoxWindows.Items.Add(tString);
                                     	Form1.dlgWind.formList.Add(theAltimeterGraph);
                                     	Form1.dlgWind.SelectLast();
@@ -1256,7 +1256,7 @@ namespace Parrot1
 				                                p.Y += Form1.dlgWind.Height + Form1.topForm.Height / 20;
 				                                Form1.dlgParm.Location = p;
 				                            }
-                                            string tString = "Flight: " + this.saveFileName.Substring(this.saveFileName.LastIndexOf('\\') + 1);
+                                            string tString = "Flight: " + this.saveFileName.Substring(this.saveFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
                                             Form1.dlgWind.listBoxWindows.Items.Add(tString);
                                             Form1.dlgWind.formList.Add(theAltimeterGraph);
                                             Form1.dlgWind.SelectLast();

@@ -612,7 +612,7 @@ namespace Parrot1
 												position.Y += Form1.dlgWind.Height + (Form1.topForm.Height/20);
 												Form1.dlgParm.Location = position;
 											}
-											string	newListText = "Flight: " + saveFileName.Substring(saveFileName.LastIndexOf('\\')+1);
+											string	newListText = "Flight: " + saveFileName.Substring(saveFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
 											Form1.dlgWind.listBoxWindows.Items.Add( newListText );
 											Form1.dlgWind.formList.Add( graphDialog );
 											Form1.dlgWind.SelectLast();

@@ -173,7 +173,7 @@ namespace Parrot1.Tests
 				// status bits: liftoff, burnout, apogee detect, apogee, main and 3rd fired
 				Assert.Equal("63", lines[lines.Length - 2].Split('\t')[4]);
 				lowest[n - 1] = lines.Take(lines.Length - 1).Min(l => int.Parse(l.Split('\t')[6]));
-				Assert.Contains("Flight: " + file, Form1.dlgWind.listBoxWindows.Items.Cast<string>());
+				Assert.Contains("Flight: " + Path.GetFileName(file), Form1.dlgWind.listBoxWindows.Items.Cast<string>());
 				Assert.Single(Application.OpenForms.OfType<parrotGraph>(), g => g.MdiParent == main && g.Visible);
 				Application.OpenForms.OfType<parrotGraph>().Single(g => g.MdiParent == main).Close();
 				// the download dialog has ended: the other windows work again; the graph hid the

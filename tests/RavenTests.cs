@@ -193,7 +193,7 @@ namespace Parrot1.Tests
 				Answer(FileName(file));
 				Form1.dlgWind.listBoxWindows.SelectedItem = "Altimeter: Raven on " + port;
 				Get<Button>("btnDownload" + bank).PerformClick();
-				Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + file));
+				Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + Path.GetFileName(file)));
 				string[] lines = File.ReadAllLines(file);
 				Assert.Equal("#FlightNum=" + bank, lines[3]);
 				Assert.StartsWith("#FlightState=#" + bank + "\tO\t", lines[4]);
@@ -292,7 +292,7 @@ namespace Parrot1.Tests
 			}));
 			Get<Button>("btnDownloadALL").PerformClick();
 			foreach (string name in new[] { "-012.FIPa", "-013-Beta-H128.FIPa" })
-				Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + dir + "/" + day + name));
+				Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + day + name));
 			Assert.Equal("old", File.ReadAllText(kept));
 			Assert.Equal("#FlightNum=3", File.ReadAllLines(Path.Combine(dir, day + "-013-Beta-H128.FIPa"))[3]);
 		}
@@ -354,7 +354,7 @@ namespace Parrot1.Tests
 			string flight = Path.Combine(dir, "after-save.FIPa");
 			Answer(FileName(flight));
 			Click("tabPageStatus", "btnDownload1");
-			Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + flight));
+			Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + Path.GetFileName(flight)));
 			Assert.Equal("#FlightNum=1", File.ReadAllLines(flight)[3]);
 		}
 
@@ -407,7 +407,7 @@ namespace Parrot1.Tests
 				Assert.Contains("coasting", Get<TextBox>("textBoxSteps").Text);
 			});
 			Answer(FileName(file));
-			Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + file));
+			Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + Path.GetFileName(file)));
 			Assert.Equal("Flight Counter: 13", Counter(3));
 			Assert.Equal("#FlightNum=3", File.ReadAllLines(file)[3]);
 		}
@@ -450,7 +450,7 @@ namespace Parrot1.Tests
 				TestFlight(() => Until(() => Get<TextBox>("textBoxSteps").Text.Contains("coasting")));
 				// downloaded without asking, under the manufacturing name, beside the manufacturing file
 				string file = dir + "/Raven-Ser00042-Bnk3-Flt013.FIPa";
-				Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + file));
+				Until(() => Form1.dlgWind.listBoxWindows.Items.Contains("Flight: " + Path.GetFileName(file)));
 				Assert.InRange(File.ReadAllLines(file).Skip(5).Max(l => int.Parse(l.Split('\t')[16])) - 1000, 100, 400);
 			}
 			finally

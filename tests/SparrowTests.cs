@@ -163,7 +163,7 @@ namespace Parrot1.Tests
 				Application.Idle -= watch;
 				// the graph is open and the file already holds the whole flight, to the landing
 				string[] lines = File.ReadAllLines(file);
-				Assert.Contains("Flight: " + file, Form1.dlgWind.listBoxWindows.Items.Cast<string>());
+				Assert.Contains("Flight: " + Path.GetFileName(file), Form1.dlgWind.listBoxWindows.Items.Cast<string>());
 				Assert.True(lines.All(l => l.StartsWith("$FWFLT,")));
 				Assert.Equal(31, int.Parse(lines.Last().Split(',')[6]));
 				Assert.InRange(lines.Max(l => int.Parse(l.Split(',')[4])), bank == 1 ? 1480 : 880, bank == 1 ? 1520 : 920);

@@ -16,15 +16,15 @@ namespace Parrot1
 				+ "live readings, configuration and flight downloads. Shows and edits flight data files as graphs.\r\n\r\n"
 				+ "Built " + File.GetLastWriteTime(Application.ExecutablePath).ToString("yyyy-MM-dd HH:mm");
 			label1.Location = new Point(12, 12);
-			label1.Size = new Size(296, 110);
+			label1.Size = new Size(296, 130);
 			buttonOK.Text = "OK";
 			buttonOK.DialogResult = DialogResult.OK;
-			buttonOK.Location = new Point(233, 128);
+			buttonOK.Location = new Point(233, 148);
 			buttonOK.Size = new Size(75, 24);
 
 			this.AcceptButton = buttonOK;
 			this.CancelButton = buttonOK;
-			this.ClientSize = new Size(320, 162);
+			this.ClientSize = new Size(320, 182);
 			this.Controls.AddRange(new Control[] { label1, buttonOK });
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;

@@ -111,7 +111,6 @@ namespace Parrot1
 			buttonSave.Size = new Size(90, 24);
 			buttonSave.Click += new EventHandler(this.buttonSave_Click);
 
-			this.ClientSize = new Size(200, 460);
 			this.Controls.AddRange(new Control[] { labelData, this.listBoxData, labelEvents, this.listBoxEvents, groupMode, buttonCopy, buttonSave });
 			// The graph windows make this window half transparent; the mouse coming back makes it solid.
 			foreach (Control c in this.Controls)
@@ -123,6 +122,8 @@ namespace Parrot1
 			this.ShowInTaskbar = false;
 			this.Name = "dlgParams";
 			this.Text = "Parameters";
+			// sized after the border style and caption are set: Mono counts their height only then
+			this.ClientSize = new Size(200, 460);
 		}
 	}
 }

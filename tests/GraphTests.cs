@@ -144,6 +144,8 @@ namespace Parrot1.Tests
 			Assert.Equal(new[] { "Flight: flight1.FIPa" }, Form1.dlgWind.listBoxWindows.Items.Cast<string>());
 			Assert.Equal(new[] { "Axial Accel (Gs)", "Baro Altitude (Ft)" }, Form1.dlgParm.listBoxData.SelectedItems.Cast<string>());
 			Assert.True(pg.limits["Baro Altitude (Ft)"].MaxPlot >= 600);
+			// the Parameters window shows its buttons whole
+			Assert.All(All(Form1.dlgParm).OfType<Button>(), b => Assert.True(Form1.dlgParm.ClientRectangle.Contains(b.Bounds)));
 		}
 
 		[Fact]

@@ -16,6 +16,8 @@ namespace Parrot1.Tests
 	{
 		[DllImport("libRocketFlight.so")]
 		static extern bool ShiftKeyStartup();
+		[DllImport("libRocketFlight.so")]
+		static extern bool CtrltKeyStartup();
 
 		[Fact]
 		public void ShiftCtrlAtStartCreatesEditsAndReadsTheManufacturingFile()
@@ -44,7 +46,7 @@ namespace Parrot1.Tests
 				}
 			};
 			Process keys = Process.Start(new ProcessStartInfo("xdotool", "keydown Shift_L Control_L sleep 30") { UseShellExecute = false });
-			for (int i = 0; i < 50 && !ShiftKeyStartup(); i++) Thread.Sleep(100);
+			for (int i = 0; i < 50 && !(ShiftKeyStartup() && CtrltKeyStartup()); i++) Thread.Sleep(100);
 			answer.Start();
 			Form1 main = new Form1(new string[0]);
 			answer.Stop();

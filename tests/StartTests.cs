@@ -36,5 +36,17 @@ namespace Parrot1.Tests
 			Assert.Contains("Linux build", box.Text);
 			notes.Dispose();
 		}
+
+		[Fact]
+		public void AboutShowsItsWholeTextWithTheBuildDateAndTheOKButton()
+		{
+			dlgAbout about = new dlgAbout();
+			about.Show();
+			Label text = about.Controls.OfType<Label>().Single();
+			Assert.Matches(@"Built \d{4}-\d\d-\d\d \d\d:\d\d$", text.Text);
+			Assert.True(text.GetPreferredSize(new System.Drawing.Size(text.Width, 0)).Height <= text.Height);
+			Assert.True(about.ClientRectangle.Contains(about.Controls.OfType<Button>().Single().Bounds));
+			about.Close();
+		}
 	}
 }

@@ -56,7 +56,6 @@ namespace Parrot1
 			this.btnAcknowledge.Click += new EventHandler(this.btnAcknowledge_Click);
 
 			this.AcceptButton = this.btnAcknowledge;
-			this.ClientSize = new Size(440, 298);
 			this.Controls.AddRange(new Control[] { this.textBoxWarning, labelAddress, this.textBoxAddress, labelData, this.textBoxCurrentData, this.btnAcknowledge });
 			this.ControlBox = false;
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -64,6 +63,8 @@ namespace Parrot1
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Name = "dlgFirmwareWarning";
 			this.Text = "Firmware Warning";
+			// sized after the border style and caption are set: Mono counts their height only then
+			this.ClientSize = new Size(440, 298);
 		}
 	}
 }

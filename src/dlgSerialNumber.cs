@@ -35,7 +35,6 @@ namespace Parrot1
 			buttonOK.Size = new Size(75, 24);
 
 			this.AcceptButton = buttonOK;
-			this.ClientSize = new Size(206, 76);
 			this.Controls.AddRange(new Control[] { label1, this.textBoxSerialNumber, buttonOK });
 			this.ControlBox = false;
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -43,6 +42,8 @@ namespace Parrot1
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Name = "dlgSerialNumber";
 			this.Text = "Serial Number";
+			// sized after the border style and caption are set: Mono counts their height only then
+			this.ClientSize = new Size(206, 76);
 		}
 	}
 }

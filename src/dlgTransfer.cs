@@ -112,7 +112,6 @@ namespace Parrot1
 
 			this.AcceptButton = this.buttonYes;
 			this.CancelButton = this.buttonNo;
-			this.ClientSize = new Size(440, 232);
 			this.Controls.AddRange(new Control[] { this.textBoxDescription, labelSource, this.textBoxSource, labelDestination, this.textBoxDestination, labelRevFile, this.textBoxRevFile, this.progressBar1, this.buttonYes, this.buttonNo });
 			this.ControlBox = false;
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -120,6 +119,8 @@ namespace Parrot1
 			this.StartPosition = FormStartPosition.CenterScreen;
 			this.Name = "dlgTransfer";
 			this.Text = "Update Available";
+			// sized after the border style and caption are set: Mono counts their height only then
+			this.ClientSize = new Size(440, 232);
 		}
 	}
 }

@@ -78,7 +78,9 @@ namespace Parrot1 {
             if (burnstr.Length > 0) {
               manufacturingPowerSupplyAt = Single.Parse(burnstr);
             }
-          } catch (Exception) { }
+          } catch (Exception) {
+            MessageBox.Show("BurnoutAt and PowerSupplyAt in " + manufacturingIniFile + " must be numbers; what could not be read keeps its default.");
+          }
         }
       }
 
@@ -128,7 +130,7 @@ namespace Parrot1 {
           bool runPerhapsOlderVersion = false;
           DateTime publishDate = DateTime.Now;
           targetInstall = ""; // URI for download/update/install if available
-          update = web.CheckForUpdates(revFile, ref targetInstall, ref publishDate);
+          update |= web.CheckForUpdates(revFile, ref targetInstall, ref publishDate);
           if (garrobexWeb.NetworkAvailable) {
             if (update || publishDate > thisBuild || (runPerhapsOlderVersion && publishDate != thisBuild)) {
               dlgTransfer transfer = new dlgTransfer();
@@ -178,7 +180,7 @@ namespace Parrot1 {
       numBytes = new int[100];
       timeAt = new DateTime[100];
 
-      failedInitialization = true;
+      failedInitialization = false;
       if (InitializeRocketFlightDLL(this.Handle) == 0) {
         failedInitialization = true;
       }
@@ -696,6 +698,7 @@ namespace Parrot1 {
         return;
       }
       if (dlgWind.IsAltimeterConnected(type + " on " + serial)) {
+        dlg.Dispose();
         return;
       }
       if (serialPort1.IsOpen) {
@@ -784,8 +787,10 @@ namespace Parrot1 {
           if (Form1.manufacturingModeUnit != null && Form1.manufacturingModeUnit.Contains("Raven")) {
             // prompt for serial number
             dlgSerialNumber dialog = new dlgSerialNumber();
-            dialog.ShowDialog(this);
-            manufacturingSerialNumber = Int32.Parse(dialog.textBoxSerialNumber.Text);
+            // asked again until the box holds a number
+            do {
+              dialog.ShowDialog(this);
+            } while (!Int32.TryParse(dialog.textBoxSerialNumber.Text, out manufacturingSerialNumber));
             this.Cursor = Cursors.WaitCursor;
             Thread.Sleep(6000);
             this.Cursor = Cursors.Default;
@@ -825,7 +830,7 @@ namespace Parrot1 {
           int index = Array.BinarySearch(ports, name);
           if (Array.BinarySearch(ports, name) < 0) {
             commCheckTimer.Enabled = false;
-            if (Form1.manufacturingModeUnit != null && manufacturingModeUnit.Length == 0) {
+            if (Form1.manufacturingModeUnit == null || manufacturingModeUnit.Length == 0) {
               MessageBox.Show(name + " disconnected");
             }
             disconnected = name;

@@ -74,6 +74,7 @@ namespace Parrot1
             this.textBoxDownloadDir.Name = "textBoxDownloadDir";
             this.textBoxDownloadDir.Size = new System.Drawing.Size(428, 20);
             this.textBoxDownloadDir.TabIndex = 1;
+            this.textBoxDownloadDir.TextChanged += new System.EventHandler(this.downloadDirChanged);
             // 
             // btnBrowse
             // 

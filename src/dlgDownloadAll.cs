@@ -172,8 +172,8 @@ namespace Parrot1
 
             name3 += ".FIPa";
             textBoxFile1.Text = name3;
-            // The check uses the folder text as it stands now. Changing the folder later does not
-            // rerun it until one of this row's fields changes.
+            // The check uses the folder text as it stands now; downloadDirChanged reruns it when
+            // the folder changes.
             if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
             {
                 // An existing file turns the box on and ticks it, so overwriting is the default.
@@ -384,8 +384,22 @@ namespace Parrot1
         }
 
         /// <summary>
+        /// Checks each named row's overwrite box again against the new folder.
+        /// </summary>
+        private void downloadDirChanged(object sender, EventArgs e)
+        {
+            TextBox[] files = { textBoxFile1, textBoxFile2, textBoxFile3, textBoxFile4, textBoxFile5 };
+            CheckBox[] boxes = { checkBoxOverwrite1, checkBoxOverwrite2, checkBoxOverwrite3, checkBoxOverwrite4, checkBoxOverwrite5 };
+            for (int bank = 0; bank < 5; bank++)
+            {
+                if (files[bank].Text.Length > 0)
+                    boxes[bank].Checked = boxes[bank].Enabled = File.Exists(textBoxDownloadDir.Text + "/" + files[bank].Text);
+            }
+        }
+
+        /// <summary>
         /// button1 has DialogResult.OK, so the form closes with OK after this handler returns,
-        /// including on the early return. On that path every fileNames entry is still empty.
+        /// unless the user declines to overwrite: the form then stays open to untick the boxes.
         /// </summary>
         private void Download_Click(object sender, EventArgs e)
         {
@@ -395,6 +409,7 @@ namespace Parrot1
             {
                 if (MessageBox.Show("Please confirm that you really want to overwrite files as indicated. Do you want to overwrite the existing files where indicated?", "Confirm overwrite", MessageBoxButtons.YesNo) == DialogResult.No )
                 {
+                    DialogResult = DialogResult.None;
                     return;
                 }
             }

@@ -69,11 +69,13 @@ namespace Parrot1
         void MenuRightClick(object obj, EventArgs ea)
         {
             MenuItem mi = (MenuItem)obj;
+            // Acts on the active MDI child and its own entry; with no graph active there is
+            // nothing to rename or copy.
+            parrotGraph g = Form1.topForm.ActiveMdiChild as parrotGraph;
+            if (g == null)
+                return;
             if (mi.Text == "Rename...")
             {
-                // Acts on the active MDI child rather than on the selected entry, and assumes it
-                // is a parrotGraph.
-                parrotGraph g = (parrotGraph)Form1.topForm.ActiveMdiChild;
                 string fn = g.Rename();
                 // An empty result leaves the entry unchanged.
                 if (fn.Length > 0)
@@ -82,12 +84,11 @@ namespace Parrot1
                     // 0 and the whole string is kept.
                     int p = fn.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
                     string s = fn.Substring(p);
-                    listBoxWindows.Items[listBoxWindows.SelectedIndex] = "Flight: " + s;
+                    listBoxWindows.Items[formList.IndexOf(g)] = "Flight: " + s;
                 }
             }
             else if (mi.Text == "Copy to...")
             {
-                parrotGraph g = (parrotGraph)Form1.topForm.ActiveMdiChild;
                 g.CopyTo();
             }
         }
@@ -95,9 +96,9 @@ namespace Parrot1
         public bool IsAltimeterConnected(string name)
         {
             string altitudeName = "Altimeter: " + name;
-            // FindString matches case-insensitively on the start of the text and returns the first
+            // FindStringExact matches the whole text case-insensitively and returns the first
             // match.
-            int k = listBoxWindows.FindString(altitudeName);
+            int k = listBoxWindows.FindStringExact(altitudeName);
             if (k >= 0)
             {
                 listBoxWindows.SelectedIndex = k;

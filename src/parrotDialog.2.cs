@@ -146,14 +146,13 @@ namespace Parrot1
                     float timeFloat = (float)(0.0);
                     bool isDataGood = false;
 
-                    // A valid data line has 8 fields: a float time and seven integers. Because of
-                    // the operator grouping, in cfgRead the line is accepted when it has 8 fields
-                    // and field 0 parses as a float, whether or not the integer fields parse. The
-                    // "ityme" value is discarded; the TryParse calls are only there as tests.
+                    // A valid data line has 8 fields: a float time and seven integers, in every
+                    // mode, since each mode parses the fields as integers. The "ityme" value is
+                    // discarded; the TryParse calls are only there as tests.
                     if ((parsedResp.Length == 8) &&(float.TryParse(parsedResp[0], NumberStyles.Any, CultureInfo.InvariantCulture, out timeFloat)) && ((int.TryParse(parsedResp[1], out ityme)) && (int.TryParse(parsedResp[2], out ityme))
                             && (int.TryParse(parsedResp[3], out ityme)) && (int.TryParse(parsedResp[4], out ityme))
                             && (int.TryParse(parsedResp[5], out ityme)) && (int.TryParse(parsedResp[6], out ityme))
-                            && (int.TryParse(parsedResp[7], out ityme)) || rMode == readMode.cfgRead))
+                            && (int.TryParse(parsedResp[7], out ityme))))
                     {
                         totalBytes += resp.Length;
                         int j;

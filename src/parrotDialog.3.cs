@@ -37,6 +37,8 @@ namespace Parrot1
             // Set before the port is closed so the receive handler drops any data still arriving.
             comIgnore = true;
             CloseAltimeter(altimeter);
+            if (captureStream != null)
+                captureStream.Close();
             Form1.dlgWind.WindowClosing(this);
         }
         #endregion
@@ -697,10 +699,14 @@ namespace Parrot1
 
 		private void textBoxLSAlt_TextChanged(object sender, System.EventArgs e)
 		{
-			float tlsAtm = float.Parse(textBoxLSAlt.Text);
+			float tlsAtm;
+			// Text that is not a number, such as a launch site altitude cleared while it is being
+			// edited, leaves the pressure as it was.
+			if (!float.TryParse(textBoxLSAlt.Text, out tlsAtm))
+				return;
 			// Standard-atmosphere pressure ratio, (1 - 0.00198122*h/288.15)^5.2559, where the
 			// lapse rate is in K per foot, so h is in feet. For example, h = 0 gives 1.0 and h =
-			// 8593 gives about 0.73. Text that does not parse throws.
+			// 8593 gives about 0.73.
 			float atm1 = (float)Math.Pow(1 - tlsAtm * 0.00198122f / 288.15f, 5.255882740020752);
 			
 			textBoxLSAtm.Text = atm1.ToString();

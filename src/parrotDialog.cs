@@ -99,7 +99,8 @@ namespace Parrot1 {
 			textBoxThirdChar2.Text = c2.ToString();
 
 			// User time is scaled by 50/8 and truncated. For example, 2.0 gives 12.5, which
-			// becomes 12 (0x0C). This throws if the text is not a number in the current culture.
+			// becomes 12 (0x0C). This throws if the text is not a number in the current culture,
+			// which textBoxUserTime_Validating prevents.
 			int ibias = ((int)(double.Parse(this.textBoxUserTime.Text)*50/8));
 			// The ten low bits of the value are split. Bits 0-4 move to bits 1-5 and bits 5-9 move
 			// to bits 9-13. Anything above 1023 is dropped. The default mask 0x41C1 keeps bits 0,
@@ -143,17 +144,20 @@ namespace Parrot1 {
 		/// The string is recomputed on every tab change, so it reflects the current control state.
 		/// </summary>
 		private void tabCfg_Selecting(object sender, System.Windows.Forms.TabControlCancelEventArgs e) {
+			// A time that is not a number falls back to the default, as when its box is left.
+			textBoxUserTime_Validating(sender, null);
 			calculateProgramString();
 		}
 
 		private void textBoxLaunchSiteAltitude_TextChanged(object sender, System.EventArgs e) {
-		    this.textBoxLaunchSiteAltitude.Text.Trim();
-		    // An empty altitude is neither copied nor saved.
-		    if(this.textBoxLaunchSiteAltitude.Text.Length == 0)
+		    string altitude = this.textBoxLaunchSiteAltitude.Text.Trim();
+		    // An altitude that is empty or not yet a number is neither copied nor saved.
+		    double feet;
+		    if(!double.TryParse(altitude, out feet))
 		        return;
 
-			textBoxLSAlt.Text = textBoxLaunchSiteAltitude.Text;
-			SetINI("Altimeter", "LaunchSiteAltitude", textBoxLaunchSiteAltitude.Text);
+			textBoxLSAlt.Text = altitude;
+			SetINI("Altimeter", "LaunchSiteAltitude", altitude);
 			SetUserValues(timeDefBits, pval1DefBits, pval2DefBits);
 		}
 

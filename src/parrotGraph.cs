@@ -321,9 +321,9 @@ namespace Parrot1
 				}
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
-                    // The window list entry at its selected index takes the new title, keeping the
-                    // list in step with this window.
-                    Form1.dlgWind.listBoxWindows.Items[Form1.dlgWind.listBoxWindows.SelectedIndex] = dlg.txtBoxTitle.Text;
+                    // This window's entry in the window list takes the new title, keeping the list
+                    // in step with this window.
+                    Form1.dlgWind.listBoxWindows.Items[Form1.dlgWind.formList.IndexOf(this)] = dlg.txtBoxTitle.Text;
 					titleString = dlg.txtBoxTitle.Text;
 					doRedraw = true;
 					panel1.Invalidate(); panel1.Update();
@@ -788,7 +788,9 @@ namespace Parrot1
 						dataGridInfo[2, ix].Style.BackColor = Color.White;
 						dataGridInfo[2, ix].ReadOnly = false;
 					}
-					ix++;
+					// As InitializeThis lays the grid out, a MAX value shares the row of its MIN.
+					if (!infoKey.Contains(" - MAX"))
+						ix++;
 				}
 			}
 			foreach (string key in flightDataNames)
@@ -1235,6 +1237,7 @@ namespace Parrot1
 				Graphics gbm = Graphics.FromImage(bm);
 				Brush whiteBrush = new SolidBrush(Color.White);
 				gbm.FillRectangle(whiteBrush, 0, 0, panel1.Width, panel1.Height);
+				whiteBrush.Dispose();
 				gbm.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 				Font font = this.Font;
 				Font regularFont = new Font("Arial", 10, FontStyle.Regular, GraphicsUnit.Point);
@@ -2081,7 +2084,8 @@ namespace Parrot1
 		{
 			if (watchGridForChange) {
 
-				string key = dataGridInfo[0, e.RowIndex].Value.ToString();
+				// The rows below the summary have no name.
+				string key = Convert.ToString(dataGridInfo[0, e.RowIndex].Value);
 				double newValue=Double.NaN;
 				// Only the two override rows are accepted. A value that does not parse leaves NaN,
 				// and nothing is changed.

@@ -20,7 +20,7 @@ namespace Parrot1
         /// Before closing, compares the freshly built program string with the one last read from
         /// the device. A difference leads to the Program tab (index 1) and either asks to discard
         /// or starts a write. Only when nothing is pending, or the user accepts the loss, are the
-        /// COM port, the data-file window and the window registration released.
+        /// COM port, the data-file window, a running capture and the window registration released.
         /// </summary>
         private void cfgDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -65,6 +65,8 @@ namespace Parrot1
             comIgnore = true;
             dfw.Close();
             CloseAltimeter(altimeter);
+            if (captureStream != null)
+                captureStream.Close();
             Form1.dlgWind.WindowClosing(this);
         }
         

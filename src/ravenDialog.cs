@@ -1269,6 +1269,14 @@ namespace Parrot1
 									    this.confirmWaitZero = true;
 									    this.readModeActive = false;
 									    this.rMode = readMode.waitMode;
+                                    	// What came so far is saved before the graph opens it.
+                                    	sw.Flush();
+                                    	sw.Close();
+                                    	sw.Dispose();
+                                    	sw = null;
+										this.dlgP.Hide();
+										this.dlgP.Dispose();
+										this.dlgP = null;
 										this.Cursor = Cursors.WaitCursor;
 										// Generate graph and load file
 										// This is a new mdi child window

@@ -216,9 +216,9 @@ namespace Parrot1
             Single biggerMinduh = 288.15F;
             double logtokyo = Math.Pow(barometricAtm, 0.190263);
             Single Zi = (minduh - (Single)logtokyo) * biggerMinduh / 0.00198122F;
-            // Adds the temperature correction to Zi. With a zero offset the log term vanishes and
-            // Zi is returned unchanged.
-            return Zi + (deltaTempFromStdAtm / stdAtmLapseRate) * (Single)Math.Log(1 + (stdAtmLapseRate * Zi / (519 + stdAtmLapseRate * Zi)));
+            // Adds the temperature correction to Zi, with 519 - lapse * Zi the standard temperature
+            // (deg R) at Zi. With a zero offset the log term vanishes and Zi is returned unchanged.
+            return Zi + (deltaTempFromStdAtm / stdAtmLapseRate) * (Single)Math.Log(1 + (stdAtmLapseRate * Zi / (519 - stdAtmLapseRate * Zi)));
         }
     }
 }

@@ -435,6 +435,9 @@ namespace Parrot1
                 comIgnore = true;
                 comPort.Dispose();
             }
+            // a configuration read still running leaves its progress dialog open
+            if (dlgP != null)
+                dlgP.Dispose();
             Dispose();
         }
 

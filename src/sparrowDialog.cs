@@ -374,7 +374,7 @@ namespace Parrot1
 
 				// A line like "$FWPRE,1.250,..." is split into statMsg "$FWPRE" and the remaining
 				// fields; without a comma the whole line stays in response.
-				if (response[0] == '$')
+				if (response.StartsWith("$"))
 				{
 					if (response.Contains(","))
 					{
@@ -382,7 +382,7 @@ namespace Parrot1
 						response = response.Substring(response.IndexOf(",")+1);
 					}
 				}
-				if (response[0] == '#')
+				if (response.StartsWith("#"))
 					textBoxLive.AppendText(response + "\r\n");
 
 				// Tabs, commas and spaces all separate fields, and runs of separators give no
@@ -392,9 +392,9 @@ namespace Parrot1
 				if (parameters.Length > 0 && parameters[0].Length > 1)
 					if ((parameters[0].Substring(0, 2) == "#F" || parameters[0].Substring(0, 2) == "#E") && Int32.TryParse(parameters[0].Substring(2, 1), out ii) && ii > 0 && ii < 6)
 					{
-						// With three or more fields, field 2 is the flight counter and field 3 the
-						// altitude in feet. Field 3 is read without a length check.
-						if (parameters.Length > 2)
+						// With four or more fields, field 2 is the flight counter and field 3 the
+						// altitude in feet.
+						if (parameters.Length > 3)
 						{
 							switch (ii)
 							{
@@ -685,11 +685,14 @@ namespace Parrot1
         private void cfgDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             comIgnore = true;
-            // comIgnore is set before the port is closed, and the window is then removed from the
-            // shared list.
-            if (altimeter != null)
+            // comIgnore is set before the port is closed; then a running capture is saved and the
+            // window is removed from the shared list.
+            if (altimeter != IntPtr.Zero)
                 CloseAltimeter(altimeter);
-            Form1.dlgWind.WindowClosing(this);
+            if (captureStream != null)
+                captureStream.Close();
+            if (Form1.dlgWind != null)
+                Form1.dlgWind.WindowClosing(this);
         }
 
         private void textBox4_TextChanged(object sender, EventArgs e)
@@ -1566,7 +1569,7 @@ namespace Parrot1
 				flightNum = flightNumber;
 				downloadComplete = true;
 
-				textBoxLive.AppendText("Downloading flight #" + flightNum.ToString() + "... to ..." + dlgFilename + "\r\n");
+				textBoxLive.AppendText("Downloading flight #" + flightNum.ToString() + "... to ..." + saveFileName + "\r\n");
 				// "w" plus the bank number is sent first; the "d" that starts the transfer goes
 				// out from WndProc on the next reading.
 				string	command = "w" + flightNumber.ToString();
@@ -1583,7 +1586,7 @@ namespace Parrot1
 				dlgP.textBoxProgress.Text = "";
 				dlgP.textBoxProgress.Text = "Downloading flight# " + flightNumber.ToString() + "\r\n";
 				dlgP.textBoxProgress.AppendText("File: " + saveFileName + "\r\n");
-				DownloadFlight(altimeter, flightNumber, dlgFilename, 0, "d");
+				DownloadFlight(altimeter, flightNumber, saveFileName, 0, "d");
 				// ShowDialog returns when the operation is finished
 				dlgP.ShowDialog(this);
 				if (bulkDownload)

@@ -143,9 +143,17 @@ namespace Parrot1
 
 			string wTitle = "Altimeter: " + altType + " on " + comPortName ;
 
-			// The log is opened in append mode and stays open for the life of the form. Every line
-			// received in WndProc is written to it.
-			sw = new StreamWriter(@"c:\users\user\desktop\nmeaLog.txt", true) ;
+			// The log, in the user's desktop folder, is opened in append mode and stays open for the
+			// life of the form. Every line received in WndProc is written to it. Where it cannot be
+			// written, the lines go nowhere.
+			try
+			{
+				sw = new StreamWriter(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "nmeaLog.txt"), true) ;
+			}
+			catch (Exception)
+			{
+				sw = new StreamWriter(Stream.Null) ;
+			}
 
 			// When the window list is hidden, it is shown and placed near the right edge of the
 			// top form, and the parameter dialog is placed below it. After that, this form is
@@ -271,9 +279,8 @@ namespace Parrot1
 						nm.messageBox.AppendText(s + "\r\n");
 					}
 					// GLL fields after the split: [1] latitude, [2] N/S, [3] longitude, [4] E/W,
-					// [5] time, [6] status. A line with fewer than 7 fields throws an
-					// IndexOutOfRangeException here.
-					if (s.Substring(3, 3) == "GLL")
+					// [5] time, [6] status. A line with fewer than 7 fields is only listed.
+					if (s.Substring(3, 3) == "GLL" && split.Length > 6)
 					{
 						textBoxLat.Text = split[1] + " " + split[2] ;
 						textBoxLong.Text = split[3] + " " + split[4] ;
@@ -303,7 +310,8 @@ namespace Parrot1
 		{
 			CloseAltimeter(altimeter) ;
 			sw.Close() ;
-			Form1.dlgWind.WindowClosing(this) ;
+			if (Form1.dlgWind != null)
+				Form1.dlgWind.WindowClosing(this) ;
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Parrot1;
 using Xunit;
@@ -11,12 +12,11 @@ namespace Parrot1.Tests
 	public class GpsTests : IDisposable
 	{
 		SimRig rig = new SimRig("gps_sim.py", "--rate 10 --every 2 --lost 1");
-		string cwd = Environment.CurrentDirectory;
+		static readonly string logFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "nmeaLog.txt");
 
 		public GpsTests()
 		{
-			// the dialog's log file is a Windows path: under Linux a file of that name in the current folder
-			Environment.CurrentDirectory = Directory.CreateDirectory(SimRig.TempName("")).FullName;
+			File.Delete(logFile);
 			rig.dlg = new ublox5Dialog("UBlox5", rig.port);
 			rig.dlg.Show(Form1.topForm);
 		}
@@ -24,20 +24,24 @@ namespace Parrot1.Tests
 		public void Dispose()
 		{
 			rig.Dispose();
-			Environment.CurrentDirectory = cwd;
 		}
 
 		string Live { get { return ((ublox5Dialog)rig.dlg).textBoxLive.Text; } }
 
 		[Fact]
-		public void EverySentenceIsShownAndAppendedToTheLog()
+		public void EverySentenceIsShownAndAppendedToTheLogWhichClosingSaves()
 		{
 			Assert.Contains("Altimeter: UBlox5 on " + rig.port, Form1.dlgWind.listBoxWindows.Items.Cast<string>());
 			string log = "";
-			Assert.True(SimRig.Pump(() => (log = Read(@"c:\users\user\desktop\nmeaLog.txt")).Contains("$GPGLL")));
+			Assert.True(SimRig.Pump(() => (log = Read(logFile)).Contains("$GPGLL")));
 			Assert.StartsWith("STATUS:connected.", log);
 			string whole = log.Substring(log.IndexOf("$GP"), log.LastIndexOf('\n') + 1 - log.IndexOf("$GP")).Replace("\n", "\r\n");
 			Assert.Contains(whole, Live);
+			// closing frees the port and writes out the rest of the log
+			string shown = Live.Substring(Live.LastIndexOf("$GP"));
+			rig.dlg.Close();
+			Assert.True(SimRig.Pump(() => !rig.PortOpen(), 2000));
+			Assert.EndsWith(shown, Read(logFile).Replace("\n", "\r\n"));
 		}
 
 		[Fact]
@@ -62,6 +66,12 @@ namespace Parrot1.Tests
 			Assert.Equal(gll[3] + " " + gll[4], rig.C<TextBox>("textBoxLong").Text);
 			Assert.Equal(gll[5], rig.C<TextBox>("textBoxTime").Text);
 			Assert.Equal("$GPGLL", rig.C<TabControl>("tabControlState").TabPages[0].Text);
+			// a cut-off position line is listed, and the position stays
+			IntPtr p = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("$GPGLL,4717.13");
+			typeof(ublox5Dialog).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rig.dlg, new object[] { Message.Create(rig.dlg.Handle, 0x401, (IntPtr)0x414C54, p) });
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(p);
+			Assert.Equal(gll[1] + " " + gll[2], lat.Text);
+			Assert.EndsWith("$GPGLL,4717.13\r\n", Live);
 		}
 
 		static string Read(string path)
@@ -70,6 +80,29 @@ namespace Parrot1.Tests
 				return "";
 			using (StreamReader r = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
 				return r.ReadToEnd();
+		}
+	}
+
+	public class GpsLogTests
+	{
+		[Fact]
+		public void WithoutADesktopFolderTheDialogOpensWithoutALog()
+		{
+			Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", SimRig.TempName(""));
+			try
+			{
+				using (SimRig rig = new SimRig("gps_sim.py", "--rate 10"))
+				{
+					ublox5Dialog dlg = new ublox5Dialog("UBlox5", rig.port);
+					rig.dlg = dlg;
+					dlg.Show(Form1.topForm);
+					Assert.True(SimRig.Pump(() => dlg.textBoxLive.Text.Contains("$GP")));
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", null);
+			}
 		}
 	}
 

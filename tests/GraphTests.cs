@@ -254,6 +254,12 @@ namespace Parrot1.Tests
 			Assert.Equal("Ambient PreLaunch Temp (degF)", grid[0, 1].Value);
 			Assert.True(double.Parse((string)grid[2, comp].Value) < double.Parse(before) - 30);
 			Assert.True(pg.doRedraw);
+			// a value typed in a row below the summary changes nothing
+			grid[2, 40].Value = "5";
+			// analysed again, a MAX value keeps the row of its MIN
+			int axial = Enumerable.Range(0, 30).First(r => (string)grid[0, r].Value == "Axial Accel (Gs)");
+			pg.ReAnalyzeFlight();
+			Assert.Equal(new[] { "Axial Accel (Gs)", "Lateral Accel (Gs)" }, new[] { grid[0, axial].Value, grid[0, axial + 1].Value });
 		}
 
 		[Fact]
@@ -297,6 +303,28 @@ namespace Parrot1.Tests
 			menu.MenuItems[1].PerformClick();
 			Assert.True(File.Exists(copy));
 			File.Delete(copy);
+
+			// the active graph is renamed in its own entry, whichever entry is selected
+			second.Activate();
+			Application.DoEvents();
+			Assert.Equal(0, Form1.dlgWind.listBoxWindows.SelectedIndex);
+			Answer(f => { All(f).OfType<TextBox>().Last().Text = "second.FIPa"; Click(f, "OK"); });
+			menu.MenuItems[0].PerformClick();
+			Assert.Equal(new[] { "Flight: renamed.FIPa", "Flight: second.FIPa" }, Form1.dlgWind.listBoxWindows.Items.Cast<string>());
+
+			// an altimeter is found by its whole name, not one that starts the same
+			Form alt = new Form();
+			Form1.dlgWind.AddAltimeter(alt, "Altimeter: Raven on /dev/ttyS10");
+			Assert.False(Form1.dlgWind.IsAltimeterConnected("Raven on /dev/ttyS1"));
+			Assert.True(Form1.dlgWind.IsAltimeterConnected("Raven on /dev/ttyS10"));
+			Form1.dlgWind.WindowClosing(alt);
+			alt.Close();
+
+			// with no graph open, the menu has nothing to act on
+			first.Close();
+			second.Close();
+			menu.MenuItems[0].PerformClick();
+			menu.MenuItems[1].PerformClick();
 		}
 
 		// ---------------------------------------------------------------- the engine's rules
@@ -389,6 +417,10 @@ namespace Parrot1.Tests
 			SetLaunchData(rf, "Ambient PreLaunch Temp (degF)", 20);
 			Assert.Equal(20, GetLaunchData(rf, "Ambient PreLaunch Temp (degF)"));
 			Assert.True(At(rf, "Temp Compensated Altitude (Ft)", 10) < warm - 40);
+			// the standard temperature falls with height, so the height grows about in proportion
+			// to the pad's absolute temperature
+			double offset = 20 - (59 - GetLaunchData(rf, "Average PreLaunch Altitude (ft)") * 0.003564);
+			Near(At(rf, "Baro Altitude (Ft)", 10) * (1 + offset / 519), At(rf, "Temp Compensated Altitude (Ft)", 10), 1);
 			Near(At(rf, "Temp Compensated Altitude (Ft)", 10), GetLaunchData(rf, "Temp Compensated Altitude (Ft) - MAX"), 6);
 		}
 

@@ -282,6 +282,24 @@ namespace Parrot1.Tests
 			Assert.False(C<Label>("lblFlight1").Enabled);
 			Assert.True(C<Label>("lblFlight2").Enabled);
 			Assert.Equal(new[] { " <empty> ", " <valid> " }, Regex.Matches(C<TextBox>("textBoxLive").Text, " <\\w+> ").Cast<Match>().Select(m => m.Value));
+			// reading the configuration back, a line whose fields are not all numbers is passed over
+			foreach (string line in new[] { "STATUS:PROGRAM COMPLETE", "1.000\t0\t0\t0\t0\t0\t0\t0", "0.000\t1\tx\t3\t4\t5\t6\t0" })
+				feed(line, 0x414C54);
+			Assert.Equal("", C<TextBox>("textBoxBank0").Text);
+		}
+
+		[Fact]
+		public void TabChangeWithAnEmptyTimeOrAltitudeKeepsTheDialogAndTheAltitudeIsSavedTrimmed()
+		{
+			Connect();
+			C<TextBox>("textBoxUserTime").Text = "";
+			C<TabControl>("tabCfg").SelectedTab = C<TabPage>("tabPageProg");
+			Assert.Equal("0.96", C<TextBox>("textBoxUserTime").Text);
+			C<TextBox>("textBoxLaunchSiteAltitude").Text = " 1200 ";
+			Assert.Equal("1200", Form1.GetMyIni("Altimeter", "LaunchSiteAltitude"));
+			C<TextBox>("textBoxLaunchSiteAltitude").Text = "";
+			C<TabControl>("tabCfg").SelectedTab = C<TabPage>("tabPageCfg");
+			Assert.Equal("1200", Form1.GetMyIni("Altimeter", "LaunchSiteAltitude"));
 		}
 
 		// The driver: each non-empty line between CR/LF goes to the window, commands go out one byte

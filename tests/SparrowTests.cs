@@ -217,13 +217,34 @@ namespace Parrot1.Tests
 			File.Delete(file);
 		}
 
+		// Lines fed the way the driver delivers them (WndProc, message 0x401).
 		[Fact]
-		public void ClosingTheDialogClosesThePort()
+		public void ShortOrEmptyLinesAreShownWithoutHarm()
 		{
+			MethodInfo wndProc = typeof(sparrowDialog).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+			foreach (string line in new[] { "#F1 00001000 1", "\r", "$FWPRE," })
+			{
+				IntPtr p = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(line);
+				wndProc.Invoke(rig.dlg, new object[] { Message.Create(rig.dlg.Handle, 0x401, (IntPtr)0x414C54, p) });
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(p);
+			}
+			Assert.Contains("#F1 00001000 1\r\n", Live);
+			Assert.Equal("$FWPRE", rig.C<TextBox>("tbCommand").Text);
+		}
+
+		[Fact]
+		public void ClosingTheDialogClosesThePortAndSavesARunningCapture()
+		{
+			string file = SimRig.TempName(".FIPa");
+			Click("button12", file);
+			string time = rig.C<TextBox>("tbTime").Text;
+			Assert.True(SimRig.Pump(() => rig.C<TextBox>("tbTime").Text != time));
 			Assert.True(rig.PortOpen());
 			rig.dlg.Close();
 			Assert.True(SimRig.Pump(() => !rig.PortOpen(), 2000));
 			Assert.DoesNotContain("Altimeter: Sparrow on " + rig.port, Form1.dlgWind.listBoxWindows.Items.Cast<string>());
+			Assert.Contains(File.ReadAllLines(file), l => l.StartsWith("$FWPRE,"));
+			File.Delete(file);
 		}
 	}
 }

@@ -144,7 +144,7 @@ float CompAlt(float atm, float deltaT)
 {
 	const float L = 0.0035639997f;
 	float zi = BaroAlt(atm);
-	return zi + (deltaT / L) * (float)log(1 + (L * zi / (519 + L * zi)));
+	return zi + (deltaT / L) * (float)log(1 + (L * zi / (519 - L * zi)));
 }
 
 EXPORT float BaroFt(float atm) { return BaroAlt(atm); }

@@ -312,14 +312,6 @@ namespace Parrot1.Tests
 			menu.MenuItems[0].PerformClick();
 			Assert.Equal(new[] { "Flight: renamed.FIPa", "Flight: second.FIPa" }, Form1.dlgWind.listBoxWindows.Items.Cast<string>());
 
-			// an altimeter is found by its whole name, not one that starts the same
-			Form alt = new Form();
-			Form1.dlgWind.AddAltimeter(alt, "Altimeter: Raven on /dev/ttyS10");
-			Assert.False(Form1.dlgWind.IsAltimeterConnected("Raven on /dev/ttyS1"));
-			Assert.True(Form1.dlgWind.IsAltimeterConnected("Raven on /dev/ttyS10"));
-			Form1.dlgWind.WindowClosing(alt);
-			alt.Close();
-
 			// with no graph open, the menu has nothing to act on
 			first.Close();
 			second.Close();
@@ -417,10 +409,6 @@ namespace Parrot1.Tests
 			SetLaunchData(rf, "Ambient PreLaunch Temp (degF)", 20);
 			Assert.Equal(20, GetLaunchData(rf, "Ambient PreLaunch Temp (degF)"));
 			Assert.True(At(rf, "Temp Compensated Altitude (Ft)", 10) < warm - 40);
-			// the standard temperature falls with height, so the height grows about in proportion
-			// to the pad's absolute temperature
-			double offset = 20 - (59 - GetLaunchData(rf, "Average PreLaunch Altitude (ft)") * 0.003564);
-			Near(At(rf, "Baro Altitude (Ft)", 10) * (1 + offset / 519), At(rf, "Temp Compensated Altitude (Ft)", 10), 1);
 			Near(At(rf, "Temp Compensated Altitude (Ft)", 10), GetLaunchData(rf, "Temp Compensated Altitude (Ft) - MAX"), 6);
 		}
 

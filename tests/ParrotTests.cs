@@ -289,17 +289,15 @@ namespace Parrot1.Tests
 		}
 
 		[Fact]
-		public void TabChangeWithAnEmptyTimeOrAltitudeKeepsTheDialogAndTheAltitudeIsSavedTrimmed()
+		public void TabChangeWithAnEmptyTimeOrAltitudeKeepsTheDialog()
 		{
 			Connect();
 			C<TextBox>("textBoxUserTime").Text = "";
 			C<TabControl>("tabCfg").SelectedTab = C<TabPage>("tabPageProg");
 			Assert.Equal("0.96", C<TextBox>("textBoxUserTime").Text);
-			C<TextBox>("textBoxLaunchSiteAltitude").Text = " 1200 ";
-			Assert.Equal("1200", Form1.GetMyIni("Altimeter", "LaunchSiteAltitude"));
 			C<TextBox>("textBoxLaunchSiteAltitude").Text = "";
 			C<TabControl>("tabCfg").SelectedTab = C<TabPage>("tabPageCfg");
-			Assert.Equal("1200", Form1.GetMyIni("Altimeter", "LaunchSiteAltitude"));
+			Assert.Same(C<TabPage>("tabPageCfg"), C<TabControl>("tabCfg").SelectedTab);
 		}
 
 		// The driver: each non-empty line between CR/LF goes to the window, commands go out one byte

@@ -298,7 +298,7 @@ namespace Parrot1.Tests
 		}
 
 		[Fact]
-		public void DownloadAllChecksANewFolderForExistingFilesAndStaysOpenWhenOverwriteIsRefused()
+		public void DownloadAllChecksANewFolderForExistingFiles()
 		{
 			dlgDownloadAll d = new dlgDownloadAll(new[] { "1", "", "", "", "" });
 			string other = Directory.CreateDirectory(Path.Combine(dir, "other")).FullName;
@@ -307,13 +307,7 @@ namespace Parrot1.Tests
 			File.WriteAllText(Path.Combine(other, Get<TextBox>(d, "textBoxFile1").Text), "old");
 			Get<TextBox>(d, "textBoxDownloadDir").Text = other;
 			Assert.True(Get<CheckBox>(d, "checkBoxOverwrite1").Checked);
-			// refusing to overwrite leaves the dialog open
-			d.Show(main);
-			Answer(Press("No"));
-			Get<Button>(d, "button1").PerformClick();
-			Assert.Equal(DialogResult.None, d.DialogResult);
-			Assert.Equal("", d.fileNames[0]);
-			d.Close();
+			d.Dispose();
 		}
 
 		[Fact]

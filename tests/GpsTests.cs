@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Parrot1;
 using Xunit;
@@ -67,9 +66,7 @@ namespace Parrot1.Tests
 			Assert.Equal(gll[5], rig.C<TextBox>("textBoxTime").Text);
 			Assert.Equal("$GPGLL", rig.C<TabControl>("tabControlState").TabPages[0].Text);
 			// a cut-off position line is listed, and the position stays
-			IntPtr p = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("$GPGLL,4717.13");
-			typeof(ublox5Dialog).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rig.dlg, new object[] { Message.Create(rig.dlg.Handle, 0x401, (IntPtr)0x414C54, p) });
-			System.Runtime.InteropServices.Marshal.FreeHGlobal(p);
+			SimRig.Deliver(rig.dlg, "$GPGLL,4717.13");
 			Assert.Equal(gll[1] + " " + gll[2], lat.Text);
 			Assert.EndsWith("$GPGLL,4717.13\r\n", Live);
 		}

@@ -266,25 +266,19 @@ namespace Parrot1.Tests
 		public void FlightCheckTakesTabCommaOrSpaceAndTellsValidFromEmpty()
 		{
 			dlg = new parrotDialog("Parrot", "");
-			MethodInfo wndProc = typeof(parrotDialog).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-			Action<string, int> feed = (line, mark) => {
-				IntPtr p = Marshal.StringToHGlobalAnsi(line);
-				wndProc.Invoke(dlg, new object[] { Message.Create(dlg.Handle, 0x401, (IntPtr)mark, p) });
-				Marshal.FreeHGlobal(p);
-			};
-			feed("7.000\t100\t0\t850\t0\t684\t9644\t0", 0);
+			Deliver(dlg, "7.000\t100\t0\t850\t0\t684\t9644\t0", 0);
 			Assert.Equal("", C<TextBox>("textBoxWait").Text);
 			// flight 1: its only full line is the end marker; flight 2 has data past 0.1 s
 			foreach (string line in new[] { "\r7.000,100 0\t850\t0\t684\t9644\t0", "0.000\t800\t0\t850\t0\t684\t9644\t1",
 				"0.150\t1.5\t0\t850\t1\t684\t9640\t1", "0.200\t-1\t-1\t-1\t-1\t-1\t-1\t1", "8.000\t100\t0\t850\t0\t684\t9644\t0",
 				"0.000 800,0 850 0 684 9644 2", "0.150 800 0 850 1 684 9640 2" })
-				feed(line, 0x414C54);
+				Deliver(dlg, line);
 			Assert.False(C<Label>("lblFlight1").Enabled);
 			Assert.True(C<Label>("lblFlight2").Enabled);
 			Assert.Equal(new[] { " <empty> ", " <valid> " }, Regex.Matches(C<TextBox>("textBoxLive").Text, " <\\w+> ").Cast<Match>().Select(m => m.Value));
 			// reading the configuration back, a line whose fields are not all numbers is passed over
 			foreach (string line in new[] { "STATUS:PROGRAM COMPLETE", "1.000\t0\t0\t0\t0\t0\t0\t0", "0.000\t1\tx\t3\t4\t5\t6\t0" })
-				feed(line, 0x414C54);
+				Deliver(dlg, line);
 			Assert.Equal("", C<TextBox>("textBoxBank0").Text);
 		}
 

@@ -87,6 +87,14 @@ namespace Parrot1.Tests
 			return s.Contains("-> " + port + "\n");
 		}
 
+		// Hands a line to the dialog as the driver does: WndProc, message 0x401, with the driver's mark.
+		public static void Deliver(Form f, string line, int mark = 0x414C54)
+		{
+			IntPtr p = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(line);
+			f.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { Message.Create(f.Handle, 0x401, (IntPtr)mark, p) });
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(p);
+		}
+
 		public static string TempName(string ext)
 		{
 			return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
@@ -217,17 +225,11 @@ namespace Parrot1.Tests
 			File.Delete(file);
 		}
 
-		// Lines fed the way the driver delivers them (WndProc, message 0x401).
 		[Fact]
 		public void ShortOrEmptyLinesAreShownWithoutHarm()
 		{
-			MethodInfo wndProc = typeof(sparrowDialog).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
 			foreach (string line in new[] { "#F1 00001000 1", "\r", "$FWPRE," })
-			{
-				IntPtr p = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(line);
-				wndProc.Invoke(rig.dlg, new object[] { Message.Create(rig.dlg.Handle, 0x401, (IntPtr)0x414C54, p) });
-				System.Runtime.InteropServices.Marshal.FreeHGlobal(p);
-			}
+				SimRig.Deliver(rig.dlg, line);
 			Assert.Contains("#F1 00001000 1\r\n", Live);
 			Assert.Equal("$FWPRE", rig.C<TextBox>("tbCommand").Text);
 		}

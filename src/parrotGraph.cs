@@ -204,7 +204,7 @@ namespace Parrot1
 		float viewMaxTime;
 
 		int fullRangeStartLine;
-		int fulLRangeStopLine;
+		int fullRangeStopLine;
 
 		int numLines;
 		int liftOffLine;
@@ -296,8 +296,6 @@ namespace Parrot1
 		}
 		public void TC(Color c)
 		{
-			Color.FromName("Black").ToString();
-
 			// c.ToString() gives the "Color [Name]" form. ToWin32 gives the 0x00BBGGRR value that
 			// GDI uses.
 			TellColor(c.ToString(), System.Drawing.ColorTranslator.ToWin32(c));
@@ -492,7 +490,7 @@ namespace Parrot1
 				// startLine/stopLine form the working range that zoom narrows. The fullRange pair
 				// keeps the whole range for later resets.
 				GetFlightIndexRange(rf, ref startLine, ref stopLine);
-				GetFlightIndexRange(rf, ref fullRangeStartLine, ref fulLRangeStopLine);
+				GetFlightIndexRange(rf, ref fullRangeStartLine, ref fullRangeStopLine);
 			}
 			double baroAlt = GetLaunchData(rf, "Average PreLaunch Altitude (ft)");
 			double baroTemp = GetLaunchData(rf, "Ambient PreLaunch Temp (degF)");
@@ -713,7 +711,7 @@ namespace Parrot1
 		public void ReAnalyzeFlight()
 		{
 			GetFlightIndexRange(rf, ref startLine, ref stopLine);
-			GetFlightIndexRange(rf, ref fullRangeStartLine, ref fulLRangeStopLine);
+			GetFlightIndexRange(rf, ref fullRangeStartLine, ref fullRangeStopLine);
 			double baroAlt = GetLaunchData(rf, "Average PreLaunch Altitude (ft)");
 			double baroTemp = GetLaunchData(rf, "Ambient PreLaunch Temp (degF)");
 
@@ -831,7 +829,7 @@ namespace Parrot1
 			// Starts from the full index range on every paint, so an earlier zoom does not limit
 			// the search for the next one.
 			startLine = fullRangeStartLine;
-			stopLine = fulLRangeStopLine;
+			stopLine = fullRangeStopLine;
 
 			IntPtr fltPtr = GetFlightData(rf, Legend);
 
@@ -840,7 +838,7 @@ namespace Parrot1
 				startLine = stopLine = -1;
 				float dTime = 0f;
 				float dValue = 0f;
-				for (int ix = 0; GetFlightDataValuePair(rf, fltPtr, ix, ref dTime, ref dValue) && ix < fulLRangeStopLine; ix++)
+				for (int ix = 0; GetFlightDataValuePair(rf, fltPtr, ix, ref dTime, ref dValue) && ix < fullRangeStopLine; ix++)
 				{
 					if (startLine < 0)
 					{
@@ -854,7 +852,7 @@ namespace Parrot1
 					if (startLine > 0 && stopLine > 0) break;
 				}
 				if (startLine < 0)	startLine = fullRangeStartLine;
-				if (stopLine < 0)	stopLine = fulLRangeStopLine;
+				if (stopLine < 0)	stopLine = fullRangeStopLine;
 			}
 
 			getRange(Legend, ref curveMin, ref curveMax, startLine, stopLine);
@@ -863,12 +861,12 @@ namespace Parrot1
 			if (limits[Legend].MinPlot != 1e+37f)	curveMin = limits[Legend].MinPlot;
 			if (limits[Legend].MaxPlot != -1e+37f)	curveMax = limits[Legend].MaxPlot;
 
-			int majorFreq = 50;
-			int minorTicsPerMajor = 5;
+			int tickCount = 50;
+			int majorCount = 5;
 			int ticOption = 0;
-			// Every ScaleAxis call in this class passes majorFreq, then minorTicsPerMajor, in this
+			// Every ScaleAxis call in this class passes tickCount, then majorCount, in this
 			// order.
-			this.ScaleAxis(ref curveMin, ref curveMax, majorFreq, minorTicsPerMajor, ticOption);
+			this.ScaleAxis(ref curveMin, ref curveMax, tickCount, majorCount, ticOption);
 			// Stored back so that MouseUp and the cursor readout convert pixels using the same
 			// time range that is drawn.
 			limits[Legend].MinPlot = curveMin;
@@ -877,9 +875,9 @@ namespace Parrot1
 			int tickSize =  (int)size.Height / 2;
 			int minorTickSize = (int)size.Height / 4;
 			float firstLabel = curveMin;
-			// Example: curveMin 0 and curveMax 10 give deltaMajor 0.2. Every tenth step (50 / 5)
+			// Example: curveMin 0 and curveMax 10 give deltaTick 0.2. Every tenth step (50 / 5)
 			// is a labelled major tick, so labels fall at 0, 2, 4, 6, 8 and 10 across 51 ticks.
-			float deltaMajor = (curveMax - curveMin) / majorFreq;
+			float deltaTick = (curveMax - curveMin) / tickCount;
 
 			// Time labels are drawn rotated, so a label's width uses vertical space. maxLeft is
 			// therefore taken from the height, not the width.
@@ -887,11 +885,11 @@ namespace Parrot1
 			float pixPerUnit = graphAreaRect.Size.Height / (curveMax - curveMin);
 			int maxLeft = 0;
 			Pen curvePen = new Pen(curveColor);
-			for (int ix=0; ix <= majorFreq; ix++) {
-				float curveValue = firstLabel + (float)ix * deltaMajor;
+			for (int ix=0; ix <= tickCount; ix++) {
+				float curveValue = firstLabel + (float)ix * deltaTick;
 				int xPtYAx = graphAreaRect.X;
 				int thisTicSize = minorTickSize;
-				if (ix % (majorFreq / minorTicsPerMajor) == 0) {
+				if (ix % (tickCount / majorCount) == 0) {
 					thisTicSize = tickSize;
 				}
 				if (thisTicSize == tickSize) {
@@ -918,7 +916,7 @@ namespace Parrot1
                                               graphAreaRect.Width, panel1.Height - (graphAreaRect.Y + graphAreaRect.Height));
 
 			SizeF size = gbm.MeasureString(Legend, regularFont);
-			gbm.DrawString(Legend, regularFont, drawBrush, (float)(graphAreaRect.X + graphAreaRect.Width / 2) - (float)(size.Width / 2), (float)(panel1.Height - size.Height));
+			gbm.DrawString(Legend, regularFont, drawBrush, (float)(graphAreaRect.X + graphAreaRect.Width / 2) - size.Width / 2, panel1.Height - size.Height);
 
 			int arealeft = graphAreaRect.Height;
 
@@ -931,15 +929,15 @@ namespace Parrot1
 			if (limits[Legend].MinPlot != 1e+37f) curveMin = limits[Legend].MinPlot;
 			if (limits[Legend].MaxPlot != -1e+37f) curveMax = limits[Legend].MaxPlot;
 			
-			int majorFreq = 50;
-			int minorTicsPerMajor = 5;
+			int tickCount = 50;
+			int majorCount = 5;
 			int ticOption = 0;
-			this.ScaleAxis(ref curveMin, ref curveMax, majorFreq, minorTicsPerMajor, ticOption);
+			this.ScaleAxis(ref curveMin, ref curveMax, tickCount, majorCount, ticOption);
 
 			int tickSize =  (int)size.Height / 2;
 			int minorTickSize = (int)size.Height / 4;
 			float firstLabel = curveMin;
-			float deltaMajor = (curveMax - curveMin) / majorFreq;
+			float deltaTick = (curveMax - curveMin) / tickCount;
 
 			gbm.RotateTransform(90F);
 			// After the 90 degree rotation the origin is moved to the bottom-right corner of the
@@ -953,12 +951,12 @@ namespace Parrot1
 			// keeps two decimals.
 			if ((int)curveMax / 1000f > 1f) format = "F0";
 			Pen curvePen = new Pen(curveColor);
-			for (int ix = 0; ix <= majorFreq; ix++) {
-				float curveValue = firstLabel + (float)ix * deltaMajor;
+			for (int ix = 0; ix <= tickCount; ix++) {
+				float curveValue = firstLabel + (float)ix * deltaTick;
 				int xPtYAx = 0;
 				int xPtYAx2 = graphAreaRect.Width - (int)((curveValue - curveMin) * pixPerUnit);
 				int thisTicSize = minorTickSize;
-				if (ix % (majorFreq / minorTicsPerMajor) == 0) {
+				if (ix % (tickCount / majorCount) == 0) {
 					thisTicSize = tickSize;
 				}
 				gbm.DrawLine(curvePen, xPtYAx, xPtYAx2, xPtYAx+ thisTicSize, xPtYAx2);
@@ -967,7 +965,7 @@ namespace Parrot1
 					// The first and last labels are moved half a text height inward so they do not
 					// hang past the ends of the axis.
 					if (ix == 0)		Adjustment =  (-1 * (size.Height/2.0f));
-					if (ix==majorFreq)	Adjustment = (size.Height / 2);
+					if (ix==tickCount)	Adjustment = (size.Height / 2);
 					string sLabel = curveValue.ToString(format);
 					size = gbm.MeasureString(sLabel, regularFont);
 					gbm.DrawString(sLabel, regularFont, drawBrush, tickSize + 1, xPtYAx2 - size.Height / 2 + Adjustment);
@@ -1062,8 +1060,8 @@ namespace Parrot1
 				colorRef = ColorTranslator.ToWin32(curveColor);
 			}
 
-			int majorFreq = 50;
-			int minorTicsPerMajor = 5;
+			int tickCount = 50;
+			int majorCount = 5;
 			int ticOption = 0;
 			float curveMin = 0f;
 			float curveMax = 0f;
@@ -1079,7 +1077,7 @@ namespace Parrot1
 			if (limits["Time (sec)"].MinPlot == 1e+37f
 						&& limits["Time (sec)"].MaxPlot == -1e+37f)
 			{
-				this.ScaleAxis(ref minTime, ref maxTime, majorFreq, minorTicsPerMajor, ticOption);
+				this.ScaleAxis(ref minTime, ref maxTime, tickCount, majorCount, ticOption);
 			}
 			System.Console.WriteLine("\tTime (sec) min " + this.minTime.ToString() + " max " +this.maxTime.ToString());
 
@@ -1090,7 +1088,7 @@ namespace Parrot1
 			if (limits[Legend].MinPlot == 1e+37f
 							&& limits[Legend].MaxPlot == -1e+37f)
 			{
-				this.ScaleAxis(ref curveMin, ref curveMax, majorFreq, minorTicsPerMajor, ticOption);
+				this.ScaleAxis(ref curveMin, ref curveMax, tickCount, majorCount, ticOption);
 			}
 			System.Console.WriteLine("\t"+Legend + " min " + curveMin.ToString() + " max " + curveMax.ToString());
 			// Stored back so that a drag on this axis in MouseUp maps pixels to the range that was
@@ -1150,30 +1148,30 @@ namespace Parrot1
 			if (limits[Legend].MinPlot < 1e+36f) curveMin = limits[Legend].MinPlot;
 			if (limits[Legend].MaxPlot > -1e+36f) curveMax = limits[Legend].MaxPlot;
 
-			int majorFreq = 50;
-			int minorTicsPerMajor = 5;
+			int tickCount = 50;
+			int majorCount = 5;
 			int ticOption = 0;
 			// Set limits are labelled as panel1_AddCurveData draws them, unscaled.
 			if (limits[Legend].MinPlot == 1e+37f && limits[Legend].MaxPlot == -1e+37f)
-				this.ScaleAxis(ref curveMin, ref curveMax, majorFreq, minorTicsPerMajor, ticOption);
+				this.ScaleAxis(ref curveMin, ref curveMax, tickCount, majorCount, ticOption);
 
 			int tickSize = (int)size.Height / 2;
 			int minorTickSize = (int)size.Height / 4;
 			float firstLabel = curveMin;
-			float deltaMajor = (curveMax - curveMin) / majorFreq;
+			float deltaTick = (curveMax - curveMin) / tickCount;
 
 			float pixPerUnit = graphAreaRect.Size.Height / (curveMax - curveMin);
 			string format = "F2";
 			if ((int)curveMax / 1000f > 1f)	format = "F0";
 			int maxLeft = 0;
 			Pen curvePen = new Pen(curveColor);
-			for (int ix = 0; ix <= majorFreq; ix++)	{
-				float curveValue = firstLabel + (float)ix * deltaMajor;
+			for (int ix = 0; ix <= tickCount; ix++)	{
+				float curveValue = firstLabel + (float)ix * deltaTick;
 				if (float.IsNaN(curveValue)) continue;
 				// curveMin sits on the bottom edge of the plot and curveMax on the top edge.
 				int xPtYAx2 = graphAreaRect.Y + graphAreaRect.Size.Height - (int)((curveValue - curveMin) * pixPerUnit);
 				int thisTicSize = minorTickSize;
-				if (ix % (majorFreq / minorTicsPerMajor) == 0) {
+				if (ix % (tickCount / majorCount) == 0) {
 					thisTicSize = tickSize;
 				}
 				gbm.DrawLine(curvePen, graphAreaRect.X, xPtYAx2, graphAreaRect.X + thisTicSize, xPtYAx2);
@@ -1185,7 +1183,7 @@ namespace Parrot1
 					// The bottom label is placed above its tick and the top label below its tick,
 					// so neither runs past the frame.
 					if (ix == 0)	yTextPos = xPtYAx2 - (int)size.Height;
-					if (ix == majorFreq)	yTextPos = xPtYAx2;
+					if (ix == tickCount)	yTextPos = xPtYAx2;
 					gbm.DrawString(sLabel, regularFont, drawBrush, graphAreaRect.X + thisTicSize, yTextPos);
 					if ((int)(size.Width + 1) + thisTicSize > maxLeft) {
 						maxLeft = (int)(size.Width + 1) + thisTicSize;
@@ -1250,7 +1248,7 @@ namespace Parrot1
 					fn = titleString;
 				}
 				SizeF size = gbm.MeasureString(fn, titleFont);
-				gbm.DrawString(fn, titleFont, drawBrush, (float)(graphAreaRect.Width / 2) - (float)(size.Width / 2), (float)(graphAreaRect.Top));
+				gbm.DrawString(fn, titleFont, drawBrush, (float)(graphAreaRect.Width / 2) - size.Width / 2, (float)(graphAreaRect.Top));
 				graphAreaRect.Y += (int)size.Height + 1;
 				graphAreaRect.Height -= (int)size.Height + 1;
 				this.bottomOfTitle = graphAreaRect.Y;
@@ -1370,12 +1368,12 @@ namespace Parrot1
 
 		void panel1_MouseClick(object sender, MouseEventArgs e)
 		{
-			this.viewMaxTime = this.maxTime * (int)this.xPctRange / 100.0F;
+			this.viewMaxTime = this.maxTime * this.xPctRange / 100.0F;
 			float winMinTime = this.minTime;
 			float winMaxTime = this.viewMaxTime;
 			float clickedPixel = (float)e.X / (float)panel1.Width;
 
-			viewMaxTime = this.maxTime * (int)this.xPctRange / 100.0F;
+			viewMaxTime = this.maxTime * this.xPctRange / 100.0F;
 			winMinTime = this.minTime;
 			winMaxTime = this.viewMaxTime;
 
@@ -1621,7 +1619,7 @@ namespace Parrot1
 								// Example: a time plot range of 0 to 10 s, a Width of 500 and a
 								// pointer 125 px right of the plot edge give 2.5 s.
 								float nowTime = limTime.MinPlot +
-									(float)(limTime.MaxPlot - limTime.MinPlot) *
+									(limTime.MaxPlot - limTime.MinPlot) *
 										(float)(e.X - graphAreaRect.X) / (float)graphAreaRect.Width;
 								int tIndex = GetTimeIndex(rf, nowTime);
 								float atTime = 0f;
@@ -1735,14 +1733,14 @@ namespace Parrot1
 					idx2 = p2.X - graphAreaRect.X;
 					// Example: MinPlot 0, MaxPlot 100, Width 500, with drag ends 125 and 250 px
 					// from the plot edge, give 25 to 50.
-					selectedAxisLow = axisMin = axisLimits.MinPlot + (float)(axisLimits.MaxPlot - axisLimits.MinPlot) * (float)idx1 / (float)(graphAreaRect.Width) ;
-					selectedAxisHigh = axisMax = axisLimits.MinPlot + (float)(axisLimits.MaxPlot - axisLimits.MinPlot) * (float)idx2 / (float)(graphAreaRect.Width) ;
+					selectedAxisLow = axisMin = axisLimits.MinPlot + (axisLimits.MaxPlot - axisLimits.MinPlot) * (float)idx1 / (float)(graphAreaRect.Width) ;
+					selectedAxisHigh = axisMax = axisLimits.MinPlot + (axisLimits.MaxPlot - axisLimits.MinPlot) * (float)idx2 / (float)(graphAreaRect.Width) ;
 				}
 				else {
 					idx1 = graphAreaRect.Y + graphAreaRect.Height - p1.Y ;
 					idx2 = graphAreaRect.Y + graphAreaRect.Height - p2.Y ;
-					selectedAxisLow = axisMin = axisLimits.MinPlot + (float)(axisLimits.MaxPlot - axisLimits.MinPlot) * (float)idx1 / (float)(graphAreaRect.Height) ;
-					selectedAxisHigh = axisMax = axisLimits.MinPlot + (float)(axisLimits.MaxPlot - axisLimits.MinPlot) * (float)idx2 / (float)(graphAreaRect.Height) ;
+					selectedAxisLow = axisMin = axisLimits.MinPlot + (axisLimits.MaxPlot - axisLimits.MinPlot) * (float)idx1 / (float)(graphAreaRect.Height) ;
+					selectedAxisHigh = axisMax = axisLimits.MinPlot + (axisLimits.MaxPlot - axisLimits.MinPlot) * (float)idx2 / (float)(graphAreaRect.Height) ;
 				}
 				if (Form1.dlgParm.ZoomMode()) {
 					limits[selectedAxis].MinPlot = axisMin;
@@ -2015,7 +2013,7 @@ namespace Parrot1
 			// CellValueChanged and call back into this method.
 			watchGridForChange = false;
 			if (name.Length > 0)
-				SetLaunchData(rf, name, (float)newValue);
+				SetLaunchData(rf, name, newValue);
 			int ix = 0;
 			foreach (string infoKey in launchSummaryNames)
 			{

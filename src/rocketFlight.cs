@@ -101,10 +101,10 @@ namespace Parrot1
                 // 0.96) × 0.01 ≈ 1.01 ft.
                 var deltaAltitude = (lastVelocity + deltaVelocity / 2) * deltaTime;
 
-                accumulatedVelocity += (Single)deltaVelocity;
+                accumulatedVelocity += deltaVelocity;
                 accelVelocity = accumulatedVelocity;
 
-                accumulatedAltitude += (Single)deltaAltitude;
+                accumulatedAltitude += deltaAltitude;
                 accelAltitude = accumulatedAltitude;
 
                 lastVelocity = accumulatedVelocity;
@@ -212,10 +212,7 @@ namespace Parrot1
         }
         public Single CompensatedBarometricAltitude(Single barometricAtm) 
         {
-            Single minduh = 1;
-            Single biggerMinduh = 288.15F;
-            double logtokyo = Math.Pow(barometricAtm, 0.190263);
-            Single Zi = (minduh - (Single)logtokyo) * biggerMinduh / 0.00198122F;
+            Single Zi = (1 - (Single)Math.Pow(barometricAtm, 0.190263)) * 288.15F / 0.00198122F;
             // Adds the temperature correction to Zi, with 519 - lapse * Zi the standard temperature
             // (deg R) at Zi. With a zero offset the log term vanishes and Zi is returned unchanged.
             return Zi + (deltaTempFromStdAtm / stdAtmLapseRate) * (Single)Math.Log(1 + (stdAtmLapseRate * Zi / (519 - stdAtmLapseRate * Zi)));

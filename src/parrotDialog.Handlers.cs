@@ -699,15 +699,15 @@ namespace Parrot1
 
 		private void textBoxLSAlt_TextChanged(object sender, System.EventArgs e)
 		{
-			float tlsAtm;
+			float lsAlt;
 			// Text that is not a number, such as a launch site altitude cleared while it is being
 			// edited, leaves the pressure as it was.
-			if (!float.TryParse(textBoxLSAlt.Text, out tlsAtm))
+			if (!float.TryParse(textBoxLSAlt.Text, out lsAlt))
 				return;
 			// Standard-atmosphere pressure ratio, (1 - 0.00198122*h/288.15)^5.2559, where the
 			// lapse rate is in K per foot, so h is in feet. For example, h = 0 gives 1.0 and h =
 			// 8593 gives about 0.73.
-			float atm1 = (float)Math.Pow(1 - tlsAtm * 0.00198122f / 288.15f, 5.255882740020752);
+			float atm1 = (float)Math.Pow(1 - lsAlt * 0.00198122f / 288.15f, 5.255882740020752);
 			
 			textBoxLSAtm.Text = atm1.ToString();
 		}

@@ -24,10 +24,9 @@ namespace Parrot1
             {
                 case WM_USER_MESSAGE:
 
-                    IntPtr nn= IntPtr.Zero;
                     // The result starts at zero. Only the flightRead branch sets it to 1, and it
                     // does that only while a download is still running.
-                    m.Result = nn;
+                    m.Result = IntPtr.Zero;
 
                     // The LParam pointer must point to a null-terminated ANSI string. If it is
                     // zero, PtrToStringAnsi returns null, and the Contains call below then throws.
@@ -142,17 +141,17 @@ namespace Parrot1
                         Console.WriteLine();
                     }
 
-                    int ityme = 0;
+                    int intField = 0;
                     float timeFloat = (float)(0.0);
                     bool isDataGood = false;
 
                     // A valid data line has 8 fields: a float time and seven integers, in every
-                    // mode, since each mode parses the fields as integers. The "ityme" value is
+                    // mode, since each mode parses the fields as integers. The "intField" value is
                     // discarded; the TryParse calls are only there as tests.
-                    if ((parsedResp.Length == 8) &&(float.TryParse(parsedResp[0], NumberStyles.Any, CultureInfo.InvariantCulture, out timeFloat)) && ((int.TryParse(parsedResp[1], out ityme)) && (int.TryParse(parsedResp[2], out ityme))
-                            && (int.TryParse(parsedResp[3], out ityme)) && (int.TryParse(parsedResp[4], out ityme))
-                            && (int.TryParse(parsedResp[5], out ityme)) && (int.TryParse(parsedResp[6], out ityme))
-                            && (int.TryParse(parsedResp[7], out ityme))))
+                    if ((parsedResp.Length == 8) &&(float.TryParse(parsedResp[0], NumberStyles.Any, CultureInfo.InvariantCulture, out timeFloat)) && ((int.TryParse(parsedResp[1], out intField)) && (int.TryParse(parsedResp[2], out intField))
+                            && (int.TryParse(parsedResp[3], out intField)) && (int.TryParse(parsedResp[4], out intField))
+                            && (int.TryParse(parsedResp[5], out intField)) && (int.TryParse(parsedResp[6], out intField))
+                            && (int.TryParse(parsedResp[7], out intField))))
                     {
                         totalBytes += resp.Length;
                         int j;
@@ -572,11 +571,11 @@ namespace Parrot1
 
                                     }
 
-                                    double mMilTime = double.Parse(parsedResp[0], NumberStyles.Any, CultureInfo.InvariantCulture);
+                                    double readTime = double.Parse(parsedResp[0], NumberStyles.Any, CultureInfo.InvariantCulture);
 
                                     // Time 0 marks the start of the dump. Lines before it are
                                     // ignored.
-                                    if (mMilTime == 0.0)
+                                    if (readTime == 0.0)
                                     {
                                         readModeActive = true;
                                     }
@@ -611,7 +610,7 @@ namespace Parrot1
                                     // The dump is treated as complete once the time reaches about
                                     // 1.33. The values are then read out by their
                                     // spreadsheet-style cell names through GetCalExcelEquivalent.
-                                    if (mMilTime >= 1.3299999999999999)
+                                    if (readTime >= 1.3299999999999999)
                                     {
 
                                         textBoxLive.AppendText("<complete>\r\n");
@@ -963,8 +962,7 @@ namespace Parrot1
                                     {
                                         // A result of 1 tells the sender that the download is
                                         // still running.
-                                        IntPtr nnr = (IntPtr)1;
-                                        m.Result = nnr;
+                                        m.Result = (IntPtr)1;
                                     }
 
                                 }

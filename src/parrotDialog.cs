@@ -101,33 +101,33 @@ namespace Parrot1 {
 			// User time is scaled by 50/8 and truncated. For example, 2.0 gives 12.5, which
 			// becomes 12 (0x0C). This throws if the text is not a number in the current culture,
 			// which textBoxUserTime_Validating prevents.
-			int ibias = ((int)(double.Parse(this.textBoxUserTime.Text)*50/8));
+			int timeCount = ((int)(double.Parse(this.textBoxUserTime.Text)*50/8));
 			// The ten low bits of the value are split. Bits 0-4 move to bits 1-5 and bits 5-9 move
 			// to bits 9-13. Anything above 1023 is dropped. The default mask 0x41C1 keeps bits 0,
 			// 6, 7, 8 and 14, which never overlap the packed bits. For example, 12 packs to 0x18
 			// plus the default bits.
-			int ithin = ((ibias & 0x03e0) << 4) | ((ibias & 0x001f) << 1) | (timeDefBits & 0x41C1);
-			textBoxTimeHex.Text = ithin.ToString("X");
-			c1 = (Char)((ithin & 0xFF00) >> 8);
-			c2 = (Char)(ithin & 0xFF);
+			int timeWord = ((timeCount & 0x03e0) << 4) | ((timeCount & 0x001f) << 1) | (timeDefBits & 0x41C1);
+			textBoxTimeHex.Text = timeWord.ToString("X");
+			c1 = (Char)((timeWord & 0xFF00) >> 8);
+			c2 = (Char)(timeWord & 0xFF);
 			textBoxTimeChar1.Text = c1.ToString();
 			textBoxTimeChar2.Text = c2.ToString();
 
 			// Pressure is scaled by 10000/8 and rounded to a whole number, then packed the same
 			// way as the time.
-			int ibiaspu = int.Parse((float.Parse(this.textBoxLSAAtm1.Text)*10000d/8d).ToString("F0"));
-			int ibiaspu1 = ((ibiaspu & 0x03e0) << 4) | ((ibiaspu & 0x001f) << 1) | (pval1DefBits & 0x41C1);
-			textBoxPval1Hex.Text = ibiaspu1.ToString("X");
-			c1 = (Char)((ibiaspu1 & 0xFF00) >> 8);
-			c2 = (Char)(ibiaspu1 & 0xFF);
+			int pressureCount = int.Parse((float.Parse(this.textBoxLSAAtm1.Text)*10000d/8d).ToString("F0"));
+			int pressureWord = ((pressureCount & 0x03e0) << 4) | ((pressureCount & 0x001f) << 1) | (pval1DefBits & 0x41C1);
+			textBoxPval1Hex.Text = pressureWord.ToString("X");
+			c1 = (Char)((pressureWord & 0xFF00) >> 8);
+			c2 = (Char)(pressureWord & 0xFF);
 			textBoxPval1Char1.Text = c1.ToString();
 			textBoxPval1Char2.Text = c2.ToString();
 
-			ibiaspu = int.Parse((float.Parse(this.textBoxLSAAtm2.Text)*10000d/8d).ToString("F0"));
-			ibiaspu1 = ((ibiaspu & 0x03e0) << 4) | ((ibiaspu & 0x001f) << 1) | (pval2DefBits & 0x41C1);
-			textBoxPval2Hex.Text = ibiaspu1.ToString("X");
-			c1 = (Char)((ibiaspu1 & 0xFF00) >> 8);
-			c2 = (Char)(ibiaspu1 & 0xFF);
+			pressureCount = int.Parse((float.Parse(this.textBoxLSAAtm2.Text)*10000d/8d).ToString("F0"));
+			pressureWord = ((pressureCount & 0x03e0) << 4) | ((pressureCount & 0x001f) << 1) | (pval2DefBits & 0x41C1);
+			textBoxPval2Hex.Text = pressureWord.ToString("X");
+			c1 = (Char)((pressureWord & 0xFF00) >> 8);
+			c2 = (Char)(pressureWord & 0xFF);
 			textBoxPval2Char1.Text = c1.ToString();
 			textBoxPval2Char2.Text = c2.ToString();
 

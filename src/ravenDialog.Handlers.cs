@@ -123,15 +123,14 @@ namespace Parrot1
                 flightNum = flightNumber;
                 downloadComplete = true;
                 textBoxLive.AppendText("Downloading flight #" + flightNum.ToString() + "...");
-                string forGround = "w" + flightNumber.ToString();
-                WriteCommand(altimeter, forGround);
+                WriteCommand(altimeter, "w" + flightNumber.ToString());
                 erasedReads = 0;
                 numReads = 0;
                 readModeActive = false;
                 confirmWaitMode = true;
                 // A large negative last-read time makes the first timing check in the read handler
                 // treat the device as overdue.
-                lastReadTime = (double)-100.0;
+                lastReadTime = -100.0;
                 rMode = readMode.flightRead;
                 dlgP = new dlgProgress();
                 dlgP.textBoxProgress.Text = "";
@@ -263,8 +262,7 @@ namespace Parrot1
             {
                 flightNum = flightNumber;
                 textBoxLive.AppendText("Erasing flight #" + flightNum.ToString() + "...");
-                string forBackground = "w" + flightNumber.ToString();
-                WriteCommand(altimeter, forBackground);
+                WriteCommand(altimeter, "w" + flightNumber.ToString());
                 confirmWaitMode = true;
                 rMode = readMode.flightErase;
             }
@@ -576,7 +574,7 @@ namespace Parrot1
 
         private void btnReset_Click(object sender, EventArgs e)
         {
-            String forB;
+            String cmd;
             // Answering No to the re-read question leads to a second question about a factory
             // reset. Answering No again does nothing.
             if (MessageBox.Show("Do you wish to lose any changes above and re-read the current configuration from the Raven?", "Please Confirm!", MessageBoxButtons.YesNo) == DialogResult.No)
@@ -591,8 +589,8 @@ namespace Parrot1
                 // A factory reset sends "P" followed by the factory-default string straight away.
                 // The tab is disabled and a wait cursor is shown until the response handler
                 // restores them.
-                forB = "P" + programString;
-                WriteCommand(altimeter, forB);
+                cmd = "P" + programString;
+                WriteCommand(altimeter, cmd);
 				writeCharPosition = 12;
                 return;
             }
@@ -601,12 +599,12 @@ namespace Parrot1
             tabCfg.Enabled = false;
             // "0d" asks the device to read back bank 0. It is sent on the next wait state. cfgCnt
             // and cfgBank are cleared so the cfgRead handler builds the bank from the start.
-            forB = "0d";
+            cmd = "0d";
             if (IsConsoleAllocated())
             {
-                DLLCall.ConsoleDebugPrint("WillSendOnWait: " + forB);
+                DLLCall.ConsoleDebugPrint("WillSendOnWait: " + cmd);
             }
-            WriteCommandOnWait(altimeter, forB);
+            WriteCommandOnWait(altimeter, cmd);
             readModeActive = false;
             rMode = readMode.cfgRead;
             cfgCnt = 0;

@@ -22,16 +22,15 @@ namespace Parrot1
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            const int MY_COPYDATA = 0x401;
+            const int WM_USER_MESSAGE = 0x401;
             // Mono's own mouse-enter message is also 0x401; the driver marks its lines with WParam 0x414C54.
-            if (m.Msg == MY_COPYDATA && m.WParam == (IntPtr)0x414C54)
+            if (m.Msg == WM_USER_MESSAGE && m.WParam == (IntPtr)0x414C54)
             {
                 try
                 {
-                    IntPtr iPtr = new IntPtr(0);
                     // The zero result is set before any parsing, so the sender still gets a result
                     // of zero if a later step throws.
-                    m.Result = iPtr;
+                    m.Result = IntPtr.Zero;
                     string inputString = Marshal.PtrToStringAnsi(m.LParam);
                     // IndexOf(...) == 0 means the tag must start the line. Substring(6) skips
                     // "#Axis " (six characters), so "#Axis 2" gives an axisCount of 2.
@@ -229,12 +228,12 @@ namespace Parrot1
                         if(testFlightMode != flightMode.nada){
 	                        this.InWaitMode(altimeter);
 	                        if(word.Length == 1){
-	                            int foo = int.Parse(word[0]);
+	                            int altitude = int.Parse(word[0]);
 	                            // A single value below -512 is treated as a wrapped unsigned
 	                            // reading. For example, -1000 is shown as 65535 - 1000 = 64535.
-	                            if(foo < -512){
-	                                foo = 65535 + foo;
-	                                this.textBoxAltitude.Text = foo.ToString();
+	                            if(altitude < -512){
+	                                altitude = 65535 + altitude;
+	                                this.textBoxAltitude.Text = altitude.ToString();
 	                            }else{
 	                                this.textBoxAltitude.Text = word[0];
 	                            }
@@ -242,7 +241,7 @@ namespace Parrot1
 	                            // previous one. While coasting, the first reading that drops below
 	                            // the one before it switches the mode to descending.
 	                            if(this.isCoasting && this.btnMotorControl.Enabled){
-	                            	if(foo < this.testFlightAGL){
+	                            	if(altitude < this.testFlightAGL){
 	                            		this.btnMotorControl.Enabled = false;
 	                            		testFlightMode = flightMode.descending;
 	                            		this.textBoxSteps.Text = "The rocket is past apogee and now descending";
@@ -352,13 +351,13 @@ namespace Parrot1
 
 						// If were in read-check because of the b command, look for anything that is not a battery voltage report
 						if(rMode != readMode.flightCheck && rMode != readMode.cfgRead && rMode != readMode.flightRead){
-							string foo1 = ""; string foo2 = "\t";
+							string waitText = ""; string waitMoreText = "\t";
 							for(int i=0; i<word.Length; i++){
-								if(i<9) foo1 += word[i] + "\t";
-								else foo2 += word[i] + "\t";
+								if(i<9) waitText += word[i] + "\t";
+								else waitMoreText += word[i] + "\t";
 							}
-							this.textBoxWait.Text = foo1;
-							if(foo2.Length > 0) this.textBoxWaitMore.Text = foo2;
+							this.textBoxWait.Text = waitText;
+							if(waitMoreText.Length > 0) this.textBoxWaitMore.Text = waitMoreText;
 						}
 
 						// While erasing, data lines are only shown. The erase is finished by the
@@ -456,10 +455,10 @@ namespace Parrot1
 												}
 											}else this.textBoxLive.AppendText(" <empty>\r\n");
 										}
-										string foo = "";
+										string bank0Line = "";
 										for(int q = 0; q<29; q++)
-											foo += GetFlightParameter(this.altimeter,0,q).ToString() + "\t";
-                                    	this.textBoxBank0.AppendText(foo + "\r\n");
+											bank0Line += GetFlightParameter(this.altimeter,0,q).ToString() + "\t";
+                                    	this.textBoxBank0.AppendText(bank0Line + "\r\n");
 										this.updatingConfig = true;
 										this.textBoxLive.AppendText("Checking bank 0 configuration memory...\r\n");
 										// The config values are read from bank 0 parameters 0 to
@@ -583,8 +582,7 @@ namespace Parrot1
                                                 	this.tabCfg.Enabled = false;
                                                 	this.programString = factoryDefault;
                                                 	this.textBoxLive.AppendText("Programming factory configuration string " + programString + "...");
-                                                	string cmd6 = "P" + programString;
-								                	this.WriteCommand(this.altimeter,cmd6);
+                                                	this.WriteCommand(this.altimeter,"P" + programString);
 								                	this.writeCharPosition = 12;
 							                    	this.tabCfg.Enabled = true;
 												}
@@ -964,13 +962,11 @@ namespace Parrot1
                                         	// if time is off, then iterate until we get data
                                         	if ((int)time2 != (int)lastReadTime + 1)
                                         	{
-                                            	string cmd6 = "w";
-                                            	this.WriteCommand(this.altimeter, cmd6);
+                                            	this.WriteCommand(this.altimeter, "w");
                                         	}
                                         	else if (int.Parse(word[bankCol]) != flightNum)
                                         	{
-                                            	string cmd6 = flightNum.ToString();
-                                            	this.WriteCommand(this.altimeter, cmd6);
+                                            	this.WriteCommand(this.altimeter, flightNum.ToString());
                                         	}
                                         	lastReadTime = time2;
                                         	return;

@@ -197,21 +197,21 @@ namespace Parrot1 {
 
       commCheckTimer.Enabled = true;
       RegistryKey rKey;
-      int version = 1;
+      int executionCount = 1;
       string sub = "";
       if (sub.Length == 0) {
         sub = "Software\\Featherweight Altimeters\\Featherweight Interface Program\\DEVEL";
       }
       rKey = Registry.CurrentUser.OpenSubKey(sub, true);
       if (rKey != null) {
-        version = (int)rKey.GetValue("NumberOfExecutions");
-        if (version == 0) { //show revision history on first execution
+        executionCount = (int)rKey.GetValue("NumberOfExecutions");
+        if (executionCount == 0) { //show revision history on first execution
           frmHistory f = new frmHistory();
           f.MdiParent = this;
           f.Show();
         }
-        version++;
-        rKey.SetValue("NumberOfExecutions", version, RegistryValueKind.DWord);
+        executionCount++;
+        rKey.SetValue("NumberOfExecutions", executionCount, RegistryValueKind.DWord);
         rKey.Close();
       }
 
@@ -394,8 +394,7 @@ namespace Parrot1 {
     }
 
     private int GetCalExcelEquivalent(string excelCell) {
-      string s = excelCell[0].ToString();
-      return ((Int32.Parse(excelCell.Substring(1)) - 10) * 7 + (s[0] - 'C'));
+      return ((Int32.Parse(excelCell.Substring(1)) - 10) * 7 + (excelCell[0] - 'C'));
     }
 
     private enum readMode : int { waitMode, cfgRead, flt1Read, flt2Read, flt3Read, flt4Read, flt5Read };
@@ -681,7 +680,6 @@ namespace Parrot1 {
     }
 
     private void MenuSelectAltimeter(Object obj, System.EventArgs ea) {
-      string s = obj.ToString();
       sf.Focus();
     }
 
@@ -827,7 +825,6 @@ namespace Parrot1 {
       string disconnected = "";
       if (!commInitialCheck && countPorts < commPorts.Count) {
         foreach (string name in commPorts.Keys) {
-          int index = Array.BinarySearch(ports, name);
           if (Array.BinarySearch(ports, name) < 0) {
             commCheckTimer.Enabled = false;
             if (Form1.manufacturingModeUnit == null || manufacturingModeUnit.Length == 0) {

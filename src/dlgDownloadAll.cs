@@ -133,48 +133,48 @@ namespace Parrot1
 		/// </summary>
 		private void flight1NameChanged(object sender, EventArgs e)
 		{
-            string name3 = "";
+            string fileName = "";
 
             if (textBoxDate1.Text.Length>0)
             {
-                name3 += textBoxDate1.Text;
-                name3 += "-";
+                fileName += textBoxDate1.Text;
+                fileName += "-";
             }
 
             if (textBoxFlight1.Text.Length > 0)
             {
-                name3 += textBoxFlight1.Text;
-                name3 += "-";
+                fileName += textBoxFlight1.Text;
+                fileName += "-";
             }
             if (textBoxRocket1.Text.Length > 0)
             {
-                name3 += textBoxRocket1.Text;
-                name3 += "-";
+                fileName += textBoxRocket1.Text;
+                fileName += "-";
             }
             if (textBoxMotor1.Text.Length > 0)
             {
-                name3 += textBoxMotor1.Text;
-                name3 += "-";
+                fileName += textBoxMotor1.Text;
+                fileName += "-";
             }
             if (textBoxDesc1.Text.Length > 0)
             {
-                name3 += textBoxDesc1.Text;
-                name3 += "-";
+                fileName += textBoxDesc1.Text;
+                fileName += "-";
             }
             // Each part adds a trailing '-', so the last one is dropped here. For example, flight
             // "3" with rocket "Alpha" gives "3-Alpha-", which becomes "3-Alpha.FIPa". With every
             // field empty the name is just ".FIPa", and a non-empty name like that is still used
             // on download.
-            if (name3.Length > 0 && name3[name3.Length-1] == '-')
+            if (fileName.Length > 0 && fileName[fileName.Length-1] == '-')
             {
-                name3 = name3.Substring(0, name3.Length - 1);
+                fileName = fileName.Substring(0, fileName.Length - 1);
             }
 
-            name3 += ".FIPa";
-            textBoxFile1.Text = name3;
+            fileName += ".FIPa";
+            textBoxFile1.Text = fileName;
             // The check uses the folder text as it stands now; downloadDirChanged reruns it when
             // the folder changes.
-            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
+            if (File.Exists(textBoxDownloadDir.Text + "/" + fileName) == true)
             {
                 // An existing file turns the box on and ticks it, so overwriting is the default.
                 // The user must untick it to keep the old file.
@@ -192,42 +192,42 @@ namespace Parrot1
         }
         private void flight2NameChanged(object sender, EventArgs e)
         {
-            string name3 = "";
+            string fileName = "";
 
             if (textBoxDate2.Text.Length > 0)
             {
-                name3 += textBoxDate2.Text;
-                name3 += "-";
+                fileName += textBoxDate2.Text;
+                fileName += "-";
             }
 
             if (textBoxFlight2.Text.Length > 0)
             {
-                name3 += textBoxFlight2.Text;
-                name3 += "-";
+                fileName += textBoxFlight2.Text;
+                fileName += "-";
             }
             if (textBoxRocket2.Text.Length > 0)
             {
-                name3 += textBoxRocket2.Text;
-                name3 += "-";
+                fileName += textBoxRocket2.Text;
+                fileName += "-";
             }
             if (textBoxMotor2.Text.Length > 0)
             {
-                name3 += textBoxMotor2.Text;
-                name3 += "-";
+                fileName += textBoxMotor2.Text;
+                fileName += "-";
             }
             if (textBoxDesc2.Text.Length > 0)
             {
-                name3 += textBoxDesc2.Text;
-                name3 += "-";
+                fileName += textBoxDesc2.Text;
+                fileName += "-";
             }
-            if (name3.Length > 0 && name3[name3.Length - 1] == '-')
+            if (fileName.Length > 0 && fileName[fileName.Length - 1] == '-')
             {
-                name3 = name3.Substring(0, name3.Length - 1);
+                fileName = fileName.Substring(0, fileName.Length - 1);
             }
 
-            name3 += ".FIPa";
-            textBoxFile2.Text = name3;
-            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
+            fileName += ".FIPa";
+            textBoxFile2.Text = fileName;
+            if (File.Exists(textBoxDownloadDir.Text + "/" + fileName) == true)
             {
                 checkBoxOverwrite2.Checked = true;
                 checkBoxOverwrite2.Enabled = true;
@@ -240,42 +240,42 @@ namespace Parrot1
         }
         private void flight3NameChanged(object sender, EventArgs e)
         {
-            string name3 = "";
+            string fileName = "";
 
             if (textBoxDate3.Text.Length > 0)
             {
-                name3 += textBoxDate3.Text;
-                name3 += "-";
+                fileName += textBoxDate3.Text;
+                fileName += "-";
             }
 
             if (textBoxFlight3.Text.Length > 0)
             {
-                name3 += textBoxFlight3.Text;
-                name3 += "-";
+                fileName += textBoxFlight3.Text;
+                fileName += "-";
             }
             if (textBoxRocket3.Text.Length > 0)
             {
-                name3 += textBoxRocket3.Text;
-                name3 += "-";
+                fileName += textBoxRocket3.Text;
+                fileName += "-";
             }
             if (textBoxMotor3.Text.Length > 0)
             {
-                name3 += textBoxMotor3.Text;
-                name3 += "-";
+                fileName += textBoxMotor3.Text;
+                fileName += "-";
             }
             if (textBoxDesc3.Text.Length > 0)
             {
-                name3 += textBoxDesc3.Text;
-                name3 += "-";
+                fileName += textBoxDesc3.Text;
+                fileName += "-";
             }
-            if (name3.Length > 0 && name3[name3.Length - 1] == '-')
+            if (fileName.Length > 0 && fileName[fileName.Length - 1] == '-')
             {
-                name3 = name3.Substring(0, name3.Length - 1);
+                fileName = fileName.Substring(0, fileName.Length - 1);
             }
 
-            name3 += ".FIPa";
-            textBoxFile3.Text = name3;
-            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
+            fileName += ".FIPa";
+            textBoxFile3.Text = fileName;
+            if (File.Exists(textBoxDownloadDir.Text + "/" + fileName) == true)
             {
                 checkBoxOverwrite3.Checked = true;
                 checkBoxOverwrite3.Enabled = true;
@@ -288,42 +288,42 @@ namespace Parrot1
         }
         private void flight4NameChanged(object sender, EventArgs e)
         {
-            string name3 = "";
+            string fileName = "";
 
             if (textBoxDate4.Text.Length > 0)
             {
-                name3 += textBoxDate4.Text;
-                name3 += "-";
+                fileName += textBoxDate4.Text;
+                fileName += "-";
             }
 
             if (textBoxFlight4.Text.Length > 0)
             {
-                name3 += textBoxFlight4.Text;
-                name3 += "-";
+                fileName += textBoxFlight4.Text;
+                fileName += "-";
             }
             if (textBoxRocket4.Text.Length > 0)
             {
-                name3 += textBoxRocket4.Text;
-                name3 += "-";
+                fileName += textBoxRocket4.Text;
+                fileName += "-";
             }
             if (textBoxMotor4.Text.Length > 0)
             {
-                name3 += textBoxMotor4.Text;
-                name3 += "-";
+                fileName += textBoxMotor4.Text;
+                fileName += "-";
             }
             if (textBoxDesc4.Text.Length > 0)
             {
-                name3 += textBoxDesc4.Text;
-                name3 += "-";
+                fileName += textBoxDesc4.Text;
+                fileName += "-";
             }
-            if (name3.Length > 0 && name3[name3.Length - 1] == '-')
+            if (fileName.Length > 0 && fileName[fileName.Length - 1] == '-')
             {
-                name3 = name3.Substring(0, name3.Length - 1);
+                fileName = fileName.Substring(0, fileName.Length - 1);
             }
 
-            name3 += ".FIPa";
-            textBoxFile4.Text = name3;
-            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
+            fileName += ".FIPa";
+            textBoxFile4.Text = fileName;
+            if (File.Exists(textBoxDownloadDir.Text + "/" + fileName) == true)
             {
                 checkBoxOverwrite4.Checked = true;
                 checkBoxOverwrite4.Enabled = true;
@@ -336,42 +336,42 @@ namespace Parrot1
         }
         private void flight5NameChanged(object sender, EventArgs e)
         {
-            string name3 = "";
+            string fileName = "";
 
             if (textBoxDate5.Text.Length > 0)
             {
-                name3 += textBoxDate5.Text;
-                name3 += "-";
+                fileName += textBoxDate5.Text;
+                fileName += "-";
             }
 
             if (textBoxFlight5.Text.Length > 0)
             {
-                name3 += textBoxFlight5.Text;
-                name3 += "-";
+                fileName += textBoxFlight5.Text;
+                fileName += "-";
             }
             if (textBoxRocket5.Text.Length > 0)
             {
-                name3 += textBoxRocket5.Text;
-                name3 += "-";
+                fileName += textBoxRocket5.Text;
+                fileName += "-";
             }
             if (textBoxMotor5.Text.Length > 0)
             {
-                name3 += textBoxMotor5.Text;
-                name3 += "-";
+                fileName += textBoxMotor5.Text;
+                fileName += "-";
             }
             if (textBoxDesc5.Text.Length > 0)
             {
-                name3 += textBoxDesc5.Text;
-                name3 += "-";
+                fileName += textBoxDesc5.Text;
+                fileName += "-";
             }
-            if (name3.Length > 0 && name3[name3.Length - 1] == '-')
+            if (fileName.Length > 0 && fileName[fileName.Length - 1] == '-')
             {
-                name3 = name3.Substring(0, name3.Length - 1);
+                fileName = fileName.Substring(0, fileName.Length - 1);
             }
 
-            name3 += ".FIPa";
-            textBoxFile5.Text = name3;
-            if (File.Exists(textBoxDownloadDir.Text + "/" + name3) == true)
+            fileName += ".FIPa";
+            textBoxFile5.Text = fileName;
+            if (File.Exists(textBoxDownloadDir.Text + "/" + fileName) == true)
             {
                 checkBoxOverwrite5.Checked = true;
                 checkBoxOverwrite5.Enabled = true;

@@ -95,10 +95,10 @@ namespace Parrot1
 
         public bool IsAltimeterConnected(string name)
         {
-            string altitudeName = "Altimeter: " + name;
+            string altimeterEntry = "Altimeter: " + name;
             // FindStringExact matches the whole text case-insensitively and returns the first
             // match.
-            int k = listBoxWindows.FindStringExact(altitudeName);
+            int k = listBoxWindows.FindStringExact(altimeterEntry);
             if (k >= 0)
             {
                 listBoxWindows.SelectedIndex = k;

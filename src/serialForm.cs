@@ -159,7 +159,7 @@ namespace Parrot1
 
             // Column C maps to 0, so C..I give 0..6, and row 10 is the first row. Example: "D275"
             // gives (275 − 10) × 7 + 1 = 1856. Rows below 10 give negative offsets.
-            answer = (row - 10) * 7 + (column[0] - 0x43);
+            answer = (row - 10) * 7 + (column[0] - 'C');
             return answer;
         }
 

@@ -172,8 +172,8 @@ namespace Parrot1
 					pt.Y += Form1.dlgWind.Height + Form1.topForm.Height/20;
 					Form1.dlgParm.Location = pt ;
 				}
-				Form1.dlgWind.listBoxWindows.Items.Add((object)wTitle);
-				Form1.dlgWind.formList.Add((System.Windows.Forms.Form) this);
+				Form1.dlgWind.listBoxWindows.Items.Add(wTitle);
+				Form1.dlgWind.formList.Add(this);
 				Form1.dlgWind.SelectLast();
 			}
 
@@ -213,8 +213,7 @@ namespace Parrot1
 			// driver marks its lines with WParam 0x414C54.
 			if (m.Msg == 0x401 && m.WParam == (IntPtr)0x414C54)
 			{
-				IntPtr hy = new IntPtr(0);
-				m.Result = hy ;
+				m.Result = IntPtr.Zero ;
 				String s = Marshal.PtrToStringAnsi(m.LParam);
 				sw.WriteLine(s) ;
 				textBoxLive.AppendText(s + "\r\n");

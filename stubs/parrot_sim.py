@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stands in for a Parrot altimeter on a serial port (spec B.1). It opens a pseudo-terminal, prints
+"""Stands in for a Parrot altimeter on a serial port. It opens a pseudo-terminal, prints
 its path as the first stdout line and answers the Parrot protocol from its own state: wait lines
 (a counter that steps by 1 per line, bank last), digits select a bank, w waits, d dumps the selected
 bank (flights it simulated, ending with the -1 marker line; bank 0 = configuration and calibration
@@ -113,10 +113,10 @@ class Parrot:
             self.send(self.wait_line(now))
             self.next = now + self.period
 
-    def row(self, t, h, g, st, f7):
+    def row(self, t, h, g, st, bank):
         """Fields: time, axial and lateral g*100, battery V*100, status bits, degF*10, atm*10000, bank."""
         return "%.3f\t%d\t%d\t850\t%d\t%d\t%d\t%d" % (t, round(g * 100) + random.randint(-2, 2), random.randint(-2, 2), st,
-                                                      round(temp_f(PAD_FT + h) * 10), round(atm(PAD_FT + h) * 10000), f7)
+                                                      round(temp_f(PAD_FT + h) * 10), round(atm(PAD_FT + h) * 10000), bank)
 
     def wait_line(self, now):
         self.count = (self.count + 1) % 65536

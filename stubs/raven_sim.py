@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stands in for a Raven altimeter on a serial port (spec B.2). It opens a pseudo-terminal, prints
+"""Stands in for a Raven altimeter on a serial port. It opens a pseudo-terminal, prints
 its path as the first stdout line and answers from its own state: on connect "#R", "#D", "#Axis"
 lines, then 18-field live lines (time, axial, lateral, current, 4 output mV, 0, 0, battery mV,
 pressure atm x25000, temperature x100, 0, filtered axial, filtered lateral, altitude ft, bank) five

@@ -96,7 +96,7 @@ namespace Parrot1.Tests
 			foreach (string r in replies)
 				answers.Enqueue(r);
 			Button b = C<Button>(button);
-			C<TabControl>("tabCfg").SelectedTab = (TabPage)All(dlg).OfType<TabPage>().First(t => t.Contains(b));
+			C<TabControl>("tabCfg").SelectedTab = All(dlg).OfType<TabPage>().First(t => t.Contains(b));
 			b.PerformClick();
 		}
 

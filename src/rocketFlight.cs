@@ -212,7 +212,7 @@ namespace Parrot1
         }
         public Single CompensatedBarometricAltitude(Single barometricAtm) 
         {
-            Single Zi = (1 - (Single)Math.Pow(barometricAtm, 0.190263)) * 288.15F / 0.00198122F;
+            Single Zi = BarometricAltitude(barometricAtm);
             // Adds the temperature correction to Zi, with 519 - lapse * Zi the standard temperature
             // (deg R) at Zi. With a zero offset the log term vanishes and Zi is returned unchanged.
             return Zi + (deltaTempFromStdAtm / stdAtmLapseRate) * (Single)Math.Log(1 + (stdAtmLapseRate * Zi / (519 - stdAtmLapseRate * Zi)));
